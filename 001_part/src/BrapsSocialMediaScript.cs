@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour; Start is empty.
+/// </summary>
+public class BrapsSocialMediaScript : MonoBehaviour {
+
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+  
+}

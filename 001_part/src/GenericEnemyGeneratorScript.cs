@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A placeholder with no behaviour yet.
+/// </summary>
+public class GenericEnemyGeneratorScript : MonoBehaviour {
+    
+}

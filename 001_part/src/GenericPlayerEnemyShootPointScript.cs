@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class GenericPlayerEnemyShootPointScript : MonoBehaviour {
+
+	public Transform[] enemyShootPointArr;
+	
+	// Use this for initialization
+	void Start () 
+	{
+		
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		
+	}
+	
+	
+	
+	
+	
+	public Transform GetShootPoint()
+	{
+		// Random.Range with int bounds excludes the upper bound, so every index is valid; an empty
+		// array throws.
+		Transform shootPoint=enemyShootPointArr[Random.Range(0,enemyShootPointArr.Length)];
+		return shootPoint;
+	}
+}

@@ -1,0 +1,64 @@
+using UnityEngine;
+
+/// <summary>
+/// OK button on the product request failed popup; a click only asks the window manager to hide that
+/// popup.
+/// </summary>
+public class StoreButtonProdReqFailedScript : MonoBehaviour {
+	
+	public AudioClip audioClip;
+	public Trigger trigger = Trigger.OnClick;
+	public Transform windowMgrTxf;
+	public float volume = 1f;
+	public float pitch = 1f;
+	
+	public enum Trigger
+	{
+		OnClick,
+		OnMouseOver,
+		OnMouseOut,
+		OnPress,
+		OnRelease,
+	}
+	
+	void OnHover (bool isOver)
+	{
+		if (enabled)
+		{
+			if (isOver && trigger == Trigger.OnMouseOver ||
+				!isOver && trigger == Trigger.OnMouseOut)
+			{
+				NGUITools.PlaySound(audioClip, volume, pitch);
+			}
+		}
+	}
+	
+	/// <summary>
+	/// Sound plays on press or release only when trigger selects that event; clicks are handled
+	/// separately.
+	/// </summary>
+	void OnPress (bool isPressed)
+	{
+		if (enabled)
+		{
+			if (isPressed && trigger == Trigger.OnPress ||
+				!isPressed && trigger == Trigger.OnRelease)
+			{
+				NGUITools.PlaySound(audioClip, volume, pitch);
+			}
+		}
+	}
+	
+	private void OnClick ()
+	{
+	    
+		if (enabled && trigger == Trigger.OnClick)
+		{
+			// Needs windowMgrTxf to be set in the inspector.
+			this.windowMgrTxf.SendMessage("HideProductRequestFailedPopup");
+		}
+ 	}
+
+	
+	
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class wolfSoundBehaviourScript : MonoBehaviour
+{
+	/// <summary>
+	/// This field is private and not serialized, so the Inspector cannot set it.
+	/// </summary>
+	Transform mixTransform;
+
+	// Use this for initialization
+	void Start ()
+	{
+		
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		
+	}
+}
