@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Hands the buy buttons the store kit manager set in the inspector.
+/// </summary>
+public class IAP_WindowManagerScript : MonoBehaviour {
+	
+	public Transform storeKitMgrTxf;
+	
+	// Use this for initialization
+	void Start () {
+	}
+	
+	public Transform GetStoreKitMgr() {
+		return storeKitMgrTxf;
+	}
+}
