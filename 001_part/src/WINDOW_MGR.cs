@@ -97,9 +97,8 @@ public class WINDOW_MGR : MonoBehaviour {
 	public static int BUTTON_TYPE_RATE_ME_MAC_OSX = WINDOW_ID_GENERIC_BUTTONS * 10 + 24;
 
 	/// <summary>
-	/// Main-menu codes add straight to ID 0 with no * 10, giving 1 to 9. Code 1 is also matched by
-	/// the literal 1 check in Show, and 6 and 7 fall in the same range as the shop and bike window
-	/// IDs.
+	/// Main-menu codes add straight to ID 0 with no * 10, giving 1 to 9; 6 and 7 fall in the same
+	/// range as the shop and bike window IDs.
 	/// </summary>
 	public static int BUTTON_TYPE_MAIN_MENU_HOME = WINDOW_ID_MAIN_MENU + 1;
 	public static int BUTTON_TYPE_MAIN_MENU_PLAY = WINDOW_ID_MAIN_MENU + 2;
@@ -151,6 +150,7 @@ public class WINDOW_MGR : MonoBehaviour {
 	public static int BUTTON_TYPE_INTERNET_NOT_CONN_OK = WINDOW_ID_INTERNET_NOT_CONNECTED * 10 + 1;
 
 	public static int BUTTON_TYPE_IAP_IN_PROGRESS = WINDOW_ID_IAP_INPROGRESS * 10 + 1;
+	public static int BUTTON_TYPE_SOCIAL_IN_PROGRESS = WINDOW_ID_SOCIAL_IN_PROGRESS * 10 + 1;
 
 	/// <summary>
 	/// IAP event codes run 2001 to 2004, with the notify OK button at 2007.

@@ -471,9 +471,7 @@ public class iWindowManagerScript : MonoBehaviour
 			WINDOW_ID_TO_SHOW = WINDOW_MGR.WINDOW_ID_INTERNET_NOT_CONNECTED;
 		}
 		
-		// Literal 1 equals BUTTON_TYPE_MAIN_MENU_HOME and BUTTON_TYPE_CANCEL, so those codes open
-		// the social-in-progress window rather than the play menu.
-		if(1 == ButtonID)
+		if(ButtonID == WINDOW_MGR.BUTTON_TYPE_SOCIAL_IN_PROGRESS)
 		{	
 			if(debug == true)
 			{

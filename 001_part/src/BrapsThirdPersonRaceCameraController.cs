@@ -1,8 +1,0 @@
-using UnityEngine;
-
-/// <summary>
-/// Has no behaviour yet; adding it to a camera changes nothing.
-/// </summary>
-public class BrapsThirdPersonRaceCameraController : MonoBehaviour {
-
-}
