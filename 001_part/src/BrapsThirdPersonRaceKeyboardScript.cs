@@ -47,11 +47,11 @@ public class BrapsThirdPersonRaceKeyboardScript : MonoBehaviour {
             if (Input.GetKey("left")) {
                 Debug.Log("Left Key");
                 angleDir = -1;
-                playerRotateControllerTxf.GetComponent<BrapsTPSRotateControllerScript>().SetDirection(angleDir);
+                playerRotateControllerTxf.GetComponent<BrapsTPSRotateControllerScript>().Rotate(angleDir);
             } else if (Input.GetKey("right")) {
                 Debug.Log("Right Key");
                 angleDir = 1;
-                playerRotateControllerTxf.GetComponent<BrapsTPSRotateControllerScript>().SetDirection(angleDir);
+                playerRotateControllerTxf.GetComponent<BrapsTPSRotateControllerScript>().Rotate(angleDir);
 
             } else {
                 angleDir = 0;

@@ -546,9 +546,7 @@ public class DalroraScenarioMgrScript : MonoBehaviour {
 		  
 		// Preserving World Rotation... 
 		   warpGateTxf.parent=null;
-		   // TransformPoint on the anchor's own localPosition applies that offset twice, so the
-		   // gate lands beyond the anchor, not on it.
-		   warpGateTxf.position = newSceneGatePositionTxf.TransformPoint(newSceneGatePositionTxf.localPosition);
+		   warpGateTxf.position = newSceneGatePositionTxf.position;
 		   newSceneGatePositionTxf.parent=null;
 		   warpGateTxf.rotation = newSceneGatePositionTxf.rotation;
 		   newSceneGatePositionTxf.parent=roadblockTxf;

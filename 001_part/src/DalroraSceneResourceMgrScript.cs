@@ -348,7 +348,7 @@ public class DalroraSceneResourceMgrScript : MonoBehaviour {
 		            			yield return new WaitForEndOfFrame();
 		            			// Each slot is told to reset once per child it holds, not once per
 		            			// slot.
-		            			rbPosTxf.SendMessage("InitPosition");
+		            			rbPosTxf.SendMessage("InitPosition", SendMessageOptions.DontRequireReceiver);
 		        		}
 			    	}
 		    		yield return new WaitForEndOfFrame();

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Forwards sky box requests to the loader on the same object and turns fog off at game end and on
 /// reset.
 /// </summary>
-public class DalroraSkybokMgrScript : MonoBehaviour {
+public class DalroraSkyBokMgrScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using JsonFx.Json;
 
-public class dalrora_iap_items_price_update_script : MonoBehaviour {
+public class Dalrora_IAP_Items_Price_Update_Script : MonoBehaviour {
 	
 	public UnityEngine.Transform gameSystemTxf;
 	public UILabel itemPrice = null;
