@@ -269,12 +269,13 @@ public class RideTests {
 			Transform added = s.road.headRoadBlockTxf;
 			if (i == 0) first = added;
 			angle += added.tag == "right_45" ? 45 : added.tag == "left_45" ? -45 : 0;
-			Assert.NotEqual(head, added);
-			Assert.Equal(s.road.transform, added.parent);
+			Assert.NotSame(head, added);
+			Assert.Same(s.road.transform, added.parent);
 			Assert.True(Vector3.Distance(head.GetComponent<RoadBasicBlock>().endPoint.position, added.position) < 0.01f);
-			Assert.True(Mathf.Abs(Mathf.DeltaAngle(angle, added.eulerAngles.y)) < 0.01f, "block turned by its tag");
+			float turn = ((added.eulerAngles.y - angle) % 360 + 360) % 360;
+			Assert.True(turn < 0.01f || turn > 359.99f, "block turned by its tag");
 			if (i == 3)
-				Assert.Equal(s.pool.transform, first.parent);
+				Assert.Same(s.pool.transform, first.parent);
 		}
 		Assert.False(s.startRoads[0].gameObject.activeSelf);
 
@@ -284,7 +285,7 @@ public class RideTests {
 		Host.Frames(3);
 		Assert.True(s.startRoads[0].gameObject.activeSelf && s.startRoads[1].gameObject.activeSelf);
 		Assert.Equal(6, s.pool.transform.childCount);
-		Assert.Equal(s.startRoads[1].transform, s.road.headRoadBlockTxf);
+		Assert.Same(s.startRoads[1].transform, s.road.headRoadBlockTxf);
 	}
 
 	[Fact]
@@ -307,6 +308,7 @@ public class RideTests {
 		Assert.Equal("sea", s.scenario.currentScenarioLayer);
 		Assert.NotEqual(0, s.camera.cullingMask & (1 << LayerMask.NameToLayer("sea")));
 		Assert.Equal(0, s.camera.cullingMask & (1 << LayerMask.NameToLayer("terrain_01")));
+		Assert.Equal("Skybox/Water/Water_Front", RenderSettings.skybox.GetTexture("_FrontTex").name);
 		Assert.Same(s.sound.sceneMusicArr[4], s.sound.audio.clip);
 		Assert.True(s.sound.audio.isPlaying);
 	}

@@ -329,7 +329,7 @@ namespace UnityEngine
 			else rotation = Quaternion.Euler(euler) * rotation;
 		}
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void LookAt(Transform target) { LookAt(target.position); }
+		public void LookAt(Transform target) { if (target != null) LookAt(target.position); }
 		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
 	}
 
