@@ -38,11 +38,8 @@ public class BuyStarButtonScript : MonoBehaviour {
 			GameObject WindowMgr 		= GameObject.FindGameObjectWithTag("iap_window_mgr");
 			WindowMgrTxf 				= WindowMgr.transform;
 			
-			// The in-progress popup is shown before the store manager lookup, so it appears even
-			// when that lookup fails.
-			WindowMgrTxf.SendMessage("ShowPurchaseInProgressPopupWindow", SendMessageOptions.RequireReceiver);
-			
 			if(storeKitMgr != null) {
+				WindowMgrTxf.SendMessage("ShowPurchaseInProgressPopupWindow", SendMessageOptions.RequireReceiver);
 				Transform storeKitMgrTxf			= storeKitMgr.transform;
 				// The button's tag picks the product ID sent to BuyStoreItem; any other tag sends
 				// no purchase request.

@@ -23,7 +23,7 @@ public class DalroraBikeRepositoryMgrScript : MonoBehaviour {
         int childCount = attachPoint.childCount;
         if ( childCount > 0) {
             for (int i = 0; i < childCount; i++) {
-                Transform bikeTxf = attachPoint.GetChild(i);
+                Transform bikeTxf = attachPoint.GetChild(0);
                 bikeTxf.parent = this.transform;
                 bikeTxf.gameObject.SetActive(false);
             } // End of for-loop

@@ -47,20 +47,14 @@ public class Dalrora_IAP_Items_Price_Update_Script : MonoBehaviour {
 				// the buy button. purchasedLabelTxf is optional.
 				if(assetMgrTxf) {
 					itemPrice.text = assetMgrTxf.GetComponent<AssetManagerRunScript>().PRICE_PRODUCT_COIN_DOUBLER;
-					// isPurchased is only ever set to true in this script and is never reset, so
-					// once an item reads as owned it stays shown as owned for the life of this
-					// component, across every later OnEnable.
+					// Ownership is read before the label and button are set, so an owned item
+					// shows as owned in the same call.
+					isPurchased = AssetManagerRunScript.IsCoinDoublerStatic();
 					if(isPurchased == false) {
 						if (purchasedLabelTxf != null) {
 							NGUITools.SetActive(purchasedLabelTxf.gameObject, false); //disable the label
 						}
 						NGUITools.SetActive(buyButtonTxf.gameObject, true); //enable the buy button 
-						// The ownership check runs after the label and button are set in this
-						// branch. If the item is already owned, the price is hidden by the check
-						// after the switch, but the purchased label and hidden buy button only
-						// appear on the next UpdatePrice, which is the next time the object is
-						// enabled.
-						isPurchased = AssetManagerRunScript.IsCoinDoublerStatic();
 					} else {
 						if (purchasedLabelTxf != null) {
 							NGUITools.SetActive(purchasedLabelTxf.gameObject, true); //enable the label
@@ -73,12 +67,12 @@ public class Dalrora_IAP_Items_Price_Update_Script : MonoBehaviour {
 				if(debug) Debug.Log ("IAP_ITEM Update Price for Pro: Price:" + assetMgrTxf.GetComponent<AssetManagerRunScript>().PRICE_PRODUCT_PRO);
 				if(assetMgrTxf) {
 					itemPrice.text = assetMgrTxf.GetComponent<AssetManagerRunScript>().PRICE_PRODUCT_PRO;
+					isPurchased = assetMgrTxf.GetComponent<AssetManagerRunScript>().IsPro();
 					if(isPurchased == false) {
 						if (purchasedLabelTxf != null) {
 							NGUITools.SetActive(purchasedLabelTxf.gameObject, false); //disable the label
 						}
 						NGUITools.SetActive(buyButtonTxf.gameObject, true); //enable the buy button 
-						isPurchased = assetMgrTxf.GetComponent<AssetManagerRunScript>().IsPro();
 					} else {
 						if (purchasedLabelTxf != null) {
 							NGUITools.SetActive(purchasedLabelTxf.gameObject, true); //enable the label
@@ -141,15 +135,15 @@ public class Dalrora_IAP_Items_Price_Update_Script : MonoBehaviour {
 				if(debug) Debug.Log ("IAP_ITEM Update Price for: Price:" + assetMgrTxf.GetComponent<AssetManagerRunScript>().PRICE_PRODUCT_MOTO_THRILLZ_LEVEL3);
 				if(assetMgrTxf) {
 					itemPrice.text = assetMgrTxf.GetComponent<AssetManagerRunScript>().PRICE_PRODUCT_MOTO_THRILLZ_LEVEL3;
+					// The identifier passed here must match the one the asset manager stores
+					// for this level, or the item never shows as owned.
+					string productIdentifier = "com.jalvavanapps.motothrillz.level3";
+					isPurchased = assetMgrTxf.GetComponent<AssetManagerRunScript>().IsLevelEnabled( productIdentifier );
 					if(isPurchased == false) {
 						if (purchasedLabelTxf != null) {
 							NGUITools.SetActive(purchasedLabelTxf.gameObject, false); //disable the label
 						}
 						NGUITools.SetActive(buyButtonTxf.gameObject, true); //enable the buy button 
-						// The identifier passed here must match the one the asset manager stores
-						// for this level, or the item never shows as owned.
-						string productIdentifier = "com.fennoria.motothrillz.level3";
-						isPurchased = assetMgrTxf.GetComponent<AssetManagerRunScript>().IsLevelEnabled( productIdentifier );
 					} else {
 						if (purchasedLabelTxf != null) {
 							NGUITools.SetActive(purchasedLabelTxf.gameObject, true); //enable the label
@@ -162,13 +156,13 @@ public class Dalrora_IAP_Items_Price_Update_Script : MonoBehaviour {
 				if(debug) Debug.Log ("IAP_ITEM Update Price for: Price:" + assetMgrTxf.GetComponent<AssetManagerRunScript>().PRICE_PRODUCT_MOTO_THRILLZ_LEVEL4);
 				if(assetMgrTxf) {
 					itemPrice.text = assetMgrTxf.GetComponent<AssetManagerRunScript>().PRICE_PRODUCT_MOTO_THRILLZ_LEVEL4;
+					string productIdentifier = "com.jalvavanapps.motothrillz.level4";
+					isPurchased = assetMgrTxf.GetComponent<AssetManagerRunScript>().IsLevelEnabled( productIdentifier );
 					if(isPurchased == false) {
 						if (purchasedLabelTxf != null) {
 							NGUITools.SetActive(purchasedLabelTxf.gameObject, false); //disable the label
 						}
 						NGUITools.SetActive(buyButtonTxf.gameObject, true); //enable the buy button 
-						string productIdentifier = "com.fennoria.motothrillz.level4";
-						isPurchased = assetMgrTxf.GetComponent<AssetManagerRunScript>().IsLevelEnabled( productIdentifier );
 					} else {
 						if (purchasedLabelTxf != null) {
 							NGUITools.SetActive(purchasedLabelTxf.gameObject, true); //enable the label
@@ -181,13 +175,13 @@ public class Dalrora_IAP_Items_Price_Update_Script : MonoBehaviour {
 				if(debug) Debug.Log ("IAP_ITEM Update Price for: Price:" + assetMgrTxf.GetComponent<AssetManagerRunScript>().PRICE_PRODUCT_MOTO_THRILLZ_LEVEL5);
 				if(assetMgrTxf) {
 					itemPrice.text = assetMgrTxf.GetComponent<AssetManagerRunScript>().PRICE_PRODUCT_MOTO_THRILLZ_LEVEL5;
+					string productIdentifier = "com.jalvavanapps.motothrillz.level5";
+					isPurchased = assetMgrTxf.GetComponent<AssetManagerRunScript>().IsLevelEnabled( productIdentifier );
 					if(isPurchased == false) {
 						if (purchasedLabelTxf != null) {
 							NGUITools.SetActive(purchasedLabelTxf.gameObject, false); //disable the label
 						}
 						NGUITools.SetActive(buyButtonTxf.gameObject, true); //enable the buy button 
-						string productIdentifier = "com.fennoria.motothrillz.level5";
-						isPurchased = assetMgrTxf.GetComponent<AssetManagerRunScript>().IsLevelEnabled( productIdentifier );
 					} else {
 						if (purchasedLabelTxf != null) {
 							NGUITools.SetActive(purchasedLabelTxf.gameObject, true); //enable the label
@@ -204,11 +198,11 @@ public class Dalrora_IAP_Items_Price_Update_Script : MonoBehaviour {
 				if(debug) Debug.Log ("IAP_ITEM Update Price for: Price:" + assetMgrTxf.GetComponent<AssetManagerRunScript>().PRICE_PRODUCT_ID_MOTO_THRILLZ_BIKER_JACK);
 				if(assetMgrTxf) {
 					itemPrice.text = assetMgrTxf.GetComponent<AssetManagerRunScript>().PRICE_PRODUCT_ID_MOTO_THRILLZ_BIKER_JACK;
-					// Unlike the level, pro and doubler cases, the rider and bike cases check
+					// Like the level, pro and doubler cases, the rider and bike cases check
 					// ownership first and then apply it through UpdateBuyStatus. This way the
 					// label and button match ownership in the same call.
 					if(isPurchased == false) {
-						string productIdentifier = "com.fennoria.motothrillz.biker_jack";
+						string productIdentifier = "com.jalvavanapps.motothrillz.biker_jack";
 						isPurchased = assetMgrTxf.GetComponent<AssetManagerRunScript>().IsPlayerEnabled( productIdentifier );
 					}
 					UpdateBuyStatus(isPurchased);
@@ -219,7 +213,7 @@ public class Dalrora_IAP_Items_Price_Update_Script : MonoBehaviour {
 				if(assetMgrTxf) {
 					itemPrice.text = assetMgrTxf.GetComponent<AssetManagerRunScript>().PRICE_PRODUCT_ID_MOTO_THRILLZ_BIKER_JANE;
 					if(isPurchased == false) {
-						string productIdentifier = "com.fennoria.motothrillz.biker_maria";
+						string productIdentifier = "com.jalvavanapps.motothrillz.biker_maria";
 						isPurchased = assetMgrTxf.GetComponent<AssetManagerRunScript>().IsPlayerEnabled( productIdentifier );
 					}
 					UpdateBuyStatus(isPurchased);
@@ -230,7 +224,7 @@ public class Dalrora_IAP_Items_Price_Update_Script : MonoBehaviour {
 				if(assetMgrTxf) {
 					itemPrice.text = assetMgrTxf.GetComponent<AssetManagerRunScript>().PRICE_PRODUCT_ID_MOTO_THRILLZ_BIKER_JILL;
 					if(isPurchased == false) {
-						string productIdentifier = "com.fennoria.motothrillz.biker_lily";
+						string productIdentifier = "com.jalvavanapps.motothrillz.biker_lily";
 						isPurchased = assetMgrTxf.GetComponent<AssetManagerRunScript>().IsPlayerEnabled( productIdentifier );
 					}
 					UpdateBuyStatus(isPurchased);
@@ -241,7 +235,7 @@ public class Dalrora_IAP_Items_Price_Update_Script : MonoBehaviour {
 				if(assetMgrTxf) {
 					itemPrice.text = assetMgrTxf.GetComponent<AssetManagerRunScript>().PRICE_PRODUCT_ID_MOTO_THRILLZ_BIKER_04;
 					if(isPurchased == false) {
-						string productIdentifier = "com.fennoria.motothrillz.biker_john";
+						string productIdentifier = "com.jalvavanapps.motothrillz.biker_john";
 						isPurchased = assetMgrTxf.GetComponent<AssetManagerRunScript>().IsPlayerEnabled( productIdentifier );
 					}
 					UpdateBuyStatus(isPurchased);
@@ -294,8 +288,7 @@ public class Dalrora_IAP_Items_Price_Update_Script : MonoBehaviour {
 				}
 				break;
 		}
-		// This runs after the switch so that an owned item's price is hidden in the same call,
-		// even in the cases whose label and button state only follows isPurchased on a later call.
+		// This runs after the switch so that an owned item's price is hidden in the same call.
 		if(isPurchased == true) {
 			NGUITools.SetActive(itemPrice.gameObject, false); //disable the price
 		}

@@ -66,7 +66,10 @@ public class StoreButtonGetLifeScript : MonoBehaviour
 
 				}
 				else
+				{
+					AssetManagerScript.AddCount(AssetManagerScript.KEY_HEARTS, 1);
 					windowManagerTxf.SendMessage("ShowGetItemSuccessWindow");
+				}
 				// Costs STARS_FOR_ONE_LIFE_COUNTS, which is 2000 unless changed at runtime.
 				break;
  			default:

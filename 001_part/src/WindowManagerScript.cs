@@ -221,6 +221,10 @@ public class WindowManagerScript : MonoBehaviour
 	
 	private void ShowGetItemSuccessWindow()
 	{
+		FUNC_ENTRY ("ShowGetItemSuccessWindow");
+		PauseAllWindow(true);
+		ShowWindow(popupWindowArr[POPUP_ID_PURCHASE_SUCCESS]);
+		FUNC_EXIT ("ShowGetItemSuccessWindow");
 	}
 	#endregion
 
