@@ -11,6 +11,7 @@ public class BrapsAdColonyEventNotifierScript : MonoBehaviour {
 		
 		// The handler is never removed, so a destroyed instance stays subscribed.
 		AdColony.OnVideoFinished += OnMyvideoFinished;
+		Prime31.ChartboostAndroid.didCompleteRewardedVideoEvent += location => OnMyvideoFinished(true);
 
 
 	}

@@ -13,11 +13,11 @@ public class BrapsAdsSaveMeEventNotifierScript : MonoBehaviour {
         saveMeFreeMgrTxf.SendMessage("RewardVideoFinished",SendMessageOptions.DontRequireReceiver);
         // The video ads are reinitialised only after a finished video, so a further reward video
         // can be offered.
-        adsMgrTxf.SendMessage("InitVideoAds");
+        adsMgrTxf.SendMessage("CacheVideoAds");
     }
     void NotifyRewardVideoFailed()
     {
-        saveMeFreeMgrTxf.SendMessage("RewardVideoFailed",SendMessageOptions.DontRequireReceiver);
+        saveMeFreeMgrTxf.SendMessage("RewardVideoFailedToLoad",SendMessageOptions.DontRequireReceiver);
     }
 
 	// Use this for initialization
