@@ -3,10 +3,10 @@ using Xunit;
 
 public class MenuTests
 {
-	static GameObject[] windows;
+	internal static GameObject[] windows;
 
 	// The window manager with its 32 windows, as the scene holds them, after Start.
-	static iWindowManagerScript MakeWindowManager()
+	internal static iWindowManagerScript MakeWindowManager()
 	{
 		var mgrGO = new GameObject("window_mgr");
 		var wm = mgrGO.AddComponent<iWindowManagerScript>();
@@ -61,6 +61,12 @@ public class MenuTests
 		Press(WINDOW_MGR.WINDOW_ID_SAVE_ME, 4242);
 		Assert.True(windows[WINDOW_MGR.WINDOW_ID_PLAY_MENU].activeSelf);
 		Assert.False(windows[WINDOW_MGR.WINDOW_ID_SAVE_ME].activeSelf);
+
+		Press(WINDOW_MGR.WINDOW_ID_PLAY_MENU, WINDOW_MGR.BUTTON_TYPE_SAVEME_GEM);
+		windows[WINDOW_MGR.WINDOW_ID_PLAY_MENU].AddComponent<GameSystemEnableDisableScript>();
+		wm.ResetGame();
+		Assert.True(windows[WINDOW_MGR.WINDOW_ID_PLAY_MENU].activeSelf);
+		Assert.False(windows[WINDOW_MGR.WINDOW_ID_SAVE_ME_NOT_ENOUGH_GEMS].activeSelf);
 	}
 
 	[Fact]

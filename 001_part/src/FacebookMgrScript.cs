@@ -121,7 +121,13 @@ public class FacebookMgrScript : MonoBehaviour
             // session's permission list.
             _hasPublishPermission = FacebookAndroid.getSessionPermissions().Contains( "publish_stream" );
             _hasPublishActions = FacebookAndroid.getSessionPermissions().Contains( "publish_actions" );
+            NotifyFBRequests("login_ok","none");
         };
+		FacebookManager.loginFailedEvent += error =>
+		{
+			Debug.LogError( error );
+			NotifyFBRequests("login_failed",error);
+		};
 		
 	}
 	
@@ -616,7 +622,8 @@ public class FacebookMgrScript : MonoBehaviour
 		if (!System.IO.File.Exists (screenshotPath)) 
 		{
 			Debug.LogError("There is no screenshot avaialable at path: "+screenshotPath);	
-			screenshotPath = null;
+			FbPostText(msg);
+			return;
 		}
 		// The initial size is replaced by the decoded image's size once LoadImage succeeds.
 		Texture2D screenShootTxt2D = new Texture2D ((int)Screen.width,(int)Screen.height);

@@ -40,6 +40,16 @@ public class FacebookWindowManagerScript : MonoBehaviour {
 		}
 	}
 	
+	void NotifyFacebookLoginOK()
+	{
+		Refresh();
+	}
+	
+	void NotifyFacebookLogoutOK()
+	{
+		Refresh();
+	}
+	
 	float time;
 	void Update () 
 	{

@@ -85,6 +85,11 @@ public class GenericScrollListUpdaterScript : MonoBehaviour {
         index = 0;
 	}
 	
+	// The Facebook manager tells that its friends list is filled
+	public void NotifyFriendsList(Transform fbMgrTxf) {
+		fbMgrTxf.GetComponent<FacebookMgrScript>().UpdateUIFriendsList();
+	}
+	
 	IEnumerator AddEntry(int index) {
 		Debug.Log(TAG + " Adding elements into list index:" + index);
 		grid.transform.parent.gameObject.GetComponent<UIScrollView>().ResetPosition();

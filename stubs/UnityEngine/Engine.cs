@@ -391,6 +391,18 @@ namespace UnityEngine
 			return pixels[y * width + x];
 		}
 		public void Apply() { }
+		// Images are not decoded or compressed: loading keeps the texture as it is, encoding gives its RGBA bytes.
+		public bool LoadImage(byte[] data) { return data.Length > 0; }
+		public byte[] EncodeToPNG()
+		{
+			byte[] bytes = new byte[pixels.Length * 4];
+			for (int i = 0; i < pixels.Length; i++)
+			{
+				bytes[4 * i] = (byte)(pixels[i].r * 255); bytes[4 * i + 1] = (byte)(pixels[i].g * 255);
+				bytes[4 * i + 2] = (byte)(pixels[i].b * 255); bytes[4 * i + 3] = (byte)(pixels[i].a * 255);
+			}
+			return bytes;
+		}
 	}
 
 	public static class Resources

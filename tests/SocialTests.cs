@@ -1,0 +1,154 @@
+using Prime31;
+using UnityEngine;
+using Xunit;
+
+public class SocialTests
+{
+	const string Scores = "{\"data\":[" +
+		"{\"user\":{\"id\":\"10\",\"name\":\"Ann\"},\"score\":50,\"application\":{\"id\":\"app1\"}}," +
+		"{\"user\":{\"id\":\"11\",\"name\":\"Bob\"},\"score\":70,\"application\":{\"id\":\"app1\"}}," +
+		"{\"user\":{\"id\":\"12\",\"name\":\"Cy\"},\"score\":90,\"application\":{\"id\":\"app2\"}}]}";
+
+	FacebookMgrScript fb;
+	FacebookWindowManagerScript fbWindow;
+	UIGrid grid;
+	DalroraScoreMgrScript score;
+
+	// The Facebook manager, its window, the friends list and the score, as the scene holds them.
+	void MakeScene()
+	{
+		var wm = MenuTests.MakeWindowManager();
+		var handles = new GameObject("txf_mgr").AddComponent<BrapsTransformHandleMgrScript>();
+		handles.TransformArr = new Transform[14];
+		handles.TransformArr[BrapsTransformHandleMgrScript.TRANSFORM_ID_WINDOW_MGR] = wm.transform;
+		handles.TransformArr[BrapsTransformHandleMgrScript.TRANSFORM_ID_SOCIAL_MGR] = new GameObject("social").AddComponent<BrapsSocialSettingScript>().transform;
+		score = new GameObject("score").AddComponent<DalroraScoreMgrScript>();
+		handles.TransformArr[BrapsTransformHandleMgrScript.TRANSFORM_ID_SCORE] = score.transform;
+
+		var list = new GameObject("friends_list").AddComponent<GenericScrollListUpdaterScript>();
+		list.friendsScrollView = new GameObject("scroll").AddComponent<UIScrollView>();
+		grid = new GameObject("grid").AddComponent<UIGrid>();
+		grid.transform.parent = list.friendsScrollView.transform;
+		list.grid = grid;
+		var row = new GameObject("friend_row");
+		var info = row.AddComponent<DalroraFriendProfileInfoScript>();
+		info.nameLabel = new GameObject("name").AddComponent<UILabel>();
+		info.scoreLabel = new GameObject("score").AddComponent<UILabel>();
+		info.nameLabel.transform.parent = info.scoreLabel.transform.parent = row.transform;
+		list.friendProfilePrefabGO = row;
+		handles.TransformArr[BrapsTransformHandleMgrScript.TRANSFORM_ID_FB_FRIENDS_UI_SCROLL] = list.transform;
+		handles.TransformArr[BrapsTransformHandleMgrScript.TRANSFORM_ID_FB_PROFILE_RETRIEVER] = list.transform;
+
+		var winGO = new GameObject("fb_window");
+		winGO.SetActive(false);
+		fbWindow = winGO.AddComponent<FacebookWindowManagerScript>();
+		fbWindow.loginTxf = new GameObject("login").transform;
+		fbWindow.logoutTxf = new GameObject("logout").transform;
+		fbWindow.loggedInMsgTxf = new GameObject("in_msg").transform;
+		fbWindow.loogedOutMsgTxf = new GameObject("out_msg").transform;
+		winGO.SetActive(true);
+
+		fb = new GameObject("fb_mgr").AddComponent<FacebookMgrScript>();
+		fb.AppID = "app1";
+		fb.useFbFriends = true;
+		fb.debug = true;
+		fb.txfHandleMgrTxf = handles.transform;
+		fb.FacebookNotificationClients = new Transform[] { fbWindow.transform };
+		Host.Frame();
+		fb.WelcomeToGame();
+	}
+
+	[Fact]
+	public void LoginPostsScoreFillsFriendsAndLogoutShowsLoggedOut()
+	{
+		Host.Reset();
+		FacebookAndroid.Reset();
+		FacebookAndroid.testUser = new FacebookMeResult { id = "10", name = "Ann" };
+		Facebook.graphAnswers["/app1/scores"] = Scores;
+		MakeScene();
+
+		fb.NotifyFBRequests("login", "none");
+		Host.RunFor(4f);
+		Assert.True(fbWindow.logoutTxf.gameObject.activeSelf);
+		Assert.False(fbWindow.loginTxf.gameObject.activeSelf);
+
+		fb.FbGetMyUserID();
+		Host.Frames(5);
+		Assert.Equal(1, grid.transform.childCount);
+		var row = grid.transform.GetChild(0).GetComponent<DalroraFriendProfileInfoScript>();
+		Assert.Equal("Bob", row.nameLabel.text);
+		Assert.Equal("70", row.scoreLabel.text);
+
+		score.scoreVal = 120;
+		fb.EndGame();
+		Assert.Contains("Facebook: score posted 120", Host.log);
+
+		fb.NotifyFBRequests("logout", "none");
+		Host.RunFor(1f);
+		Assert.False(FacebookAndroid.isSessionValid());
+		Assert.True(fbWindow.loginTxf.gameObject.activeSelf);
+		Assert.True(fbWindow.loogedOutMsgTxf.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void LoginWithoutUserFails()
+	{
+		Host.Reset();
+		FacebookAndroid.Reset();
+		MakeScene();
+		fb.NotifyFBRequests("login", "none");
+		Host.RunFor(2f);
+		Assert.Contains("fb_mgrFB_STATE_LOGIN_FAILED", Host.log);
+		Assert.Equal(0, BrapsSocialSettingScript.FbGetLoginStatus());
+		Assert.True(fbWindow.loginTxf.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void PostWithoutScreenshotPostsTheTextAlone()
+	{
+		Host.Reset();
+		FacebookAndroid.Reset();
+		FacebookAndroid.testUser = new FacebookMeResult { id = "10", name = "Ann" };
+		MakeScene();
+		fb.NotifyFBRequests("login", "none");
+		Host.RunFor(4f);
+		fb.FbPostImageAndText("Level done");
+		Assert.Contains(Host.log, l => l.StartsWith("Facebook: posted Level done"));
+		Assert.Equal("Post Completed", MenuTests.windows[WINDOW_MGR.WINDOW_ID_TOAST].GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void ShareButtonsIconsAndLink()
+	{
+		Host.Reset();
+		var settings = new GameObject("social").AddComponent<BrapsSocialSettingScript>();
+		string shot = Application.persistentDataPath + "/" + BrapsSocialSettingScript.screenshotFilename;
+		var mail = new GameObject("mail").AddComponent<BrapsSocialMailScript>();
+		mail.mBrapsSocialSettingScript = settings;
+		mail.MailPostImageAndText("Beat me");
+		Assert.Contains(Host.log, l => l.StartsWith("Etcetera: mail") && l.Contains("Beat me") && l.Contains(shot));
+		var other = new GameObject("other").AddComponent<BrapsSocialOtherAppsScript>();
+		other.mBrapsSocialSettingScript = settings;
+		other.OtherAppsPostImageAndText("Beat me");
+		Assert.Contains("Etcetera: share image " + shot + " Beat me", Host.log);
+
+		var icons = new GameObject("icons").AddComponent<BrapsSocialIconMgrScript>();
+		icons.iconArray = new Transform[4];
+		icons.activeBorderArray = new Transform[4];
+		for (int i = 0; i < 4; i++)
+		{
+			icons.iconArray[i] = new GameObject("icon" + i).transform;
+			icons.activeBorderArray[i] = new GameObject("border" + i).transform;
+		}
+		Host.Frame();
+		Assert.True(icons.iconArray[0].gameObject.activeSelf);
+		icons.ShowIcon("MAIL");
+		Assert.True(icons.activeBorderArray[2].gameObject.activeSelf);
+		Assert.False(icons.iconArray[0].gameObject.activeSelf);
+
+		var link = new GameObject("link");
+		link.AddComponent<OpenURLScript>().url = "https://www.page.example/pages/studio";
+		Host.Click(link);
+		Assert.Contains(Host.log, l => l.Contains("https://www.page.example/pages/studio"));
+	}
+}
