@@ -79,6 +79,9 @@ public class SocialTests
 		Assert.Equal("Bob", row.nameLabel.text);
 		Assert.Equal("70", row.scoreLabel.text);
 
+		Facebook.graphAnswers["10/scores"] = Scores;
+		fb.FbGetScore("10");
+		Assert.Equal(50, score.myFbScore);
 		score.scoreVal = 120;
 		fb.EndGame();
 		Assert.Contains("Facebook: score posted 120", Host.log);
