@@ -71,6 +71,12 @@ public class BrapsIapManagerScript : MonoBehaviour {
 	/// </summary>
 	void AddPurchase(string productId) {
 		switch(productId) {
+			case "com.jalvavanapps.motothrillz.150hearts" : DalroraAssetsStatusMgrScript.AddPickupHeartsCount(150); break;
+			case "com.jalvavanapps.motothrillz.500hearts" : DalroraAssetsStatusMgrScript.AddPickupHeartsCount(500); break;
+			case "com.jalvavanapps.motothrillz.1500hearts" : DalroraAssetsStatusMgrScript.AddPickupHeartsCount(1500); break;
+			case "com.jalvavanapps.motothrillz.5kcoins" : DalroraAssetsStatusMgrScript.AddPickupCoinsCount(5000); break;
+			case "com.jalvavanapps.motothrillz.50kcoins" : DalroraAssetsStatusMgrScript.AddPickupCoinsCount(50000); break;
+			case "com.jalvavanapps.motothrillz.150kcoins" : DalroraAssetsStatusMgrScript.AddPickupCoinsCount(150000); break;
 			case "STS_BasicPack" : AssetManagerScript.AddCount(AssetManagerScript.KEY_STARS, 2000); break;
 			case "STS_MediumPack" : AssetManagerScript.AddCount(AssetManagerScript.KEY_STARS, 5000); break;
 			case "STS_LargePack" : AssetManagerScript.AddCount(AssetManagerScript.KEY_STARS, 10000); break;

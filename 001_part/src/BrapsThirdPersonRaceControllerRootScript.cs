@@ -256,6 +256,11 @@ public class BrapsThirdPersonRaceControllerRootScript : MonoBehaviour {
         PlayGame();
     }
 
+    // A bike toggle of the shop sends its bike id (its tag)
+    public void TriggerChangeBikeModel(string bikeId) {
+        dalroraPlayerModelMgrTxf.GetComponent<DalroraPlayerModelsMgrScript>().ChangeBikeModel(bikeId);
+    }
+
     public void TriggerScoreMenuDisplayed() {
         if (debug == true) print (this.name + " TriggerScoreMenuDisplayed()");
         NotifyControllersScoreMenuDisplayed();
