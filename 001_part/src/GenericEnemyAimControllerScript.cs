@@ -49,9 +49,9 @@ public class GenericEnemyAimControllerScript : MonoBehaviour {
 				Vector3 shootingDir = (PlayerTxf.position - shootingPointTxf.position).normalized;
 				
 				if (this.transform != null) {
-					// Turns the whole root object by rotationOffSetVal degrees about Y on every
-					// call, so repeated calls keep adding to the turn (default -1.5 each time).
-					this.transform.root.Rotate (0.0f, rotationOffSetVal, 0.0f);
+					// Turns the whole root to the shooting direction, offset by rotationOffSetVal
+					// degrees about Y.
+					this.transform.root.rotation = Quaternion.LookRotation (new Vector3 (shootingDir.x, 0.0f, shootingDir.z)) * Quaternion.Euler (0.0f, rotationOffSetVal, 0.0f);
 				} 
 			}
 		}		

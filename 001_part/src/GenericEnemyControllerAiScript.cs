@@ -770,7 +770,7 @@ public class GenericEnemyControllerAiScript : MonoBehaviour {
                             shootingControlTxf.SendMessage("Fire");
                             genericEnemyAnimatorScript.PlayAnimation("attack");
                             //Stop Movement
-                            this.transform.root.SendMessage("SetSpeed", 0.001);
+                            this.transform.root.SendMessage("SetSpeed", 0.001f);
 
                         }
                         attackTime += Time.deltaTime;
@@ -829,7 +829,7 @@ public class GenericEnemyControllerAiScript : MonoBehaviour {
                     {
                         ENEMY_STATE = ENEMY_STATE_DIED_ADJUST_POS;
                         enemy_DeathAnimTime = 0;
-                        gameControllerScript.EnemyDead("lion");
+                        gameControllerScript.EnemyDead(EnemyName);
                     }
 
                     break;

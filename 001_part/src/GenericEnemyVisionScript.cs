@@ -82,9 +82,9 @@ public class GenericEnemyVisionScript : MonoBehaviour {
 	            Debug.Log("VISION: Enemy Partner found in range of 25:"+enemyTxf.tag);
 			    if(genericEnemyControllerAiScript.Attacking() == true)
 			    {
-			        // Sent to the partner's root; DontRequireReceiver keeps roots without a
-			        // JoinMeForAttack handler silent.
-			        enemyTxf.root.transform.SendMessage("JoinMeForAttack",SendMessageOptions.DontRequireReceiver);
+			        // Broadcast from the partner's root to reach its AI; DontRequireReceiver keeps
+			        // roots without a JoinMeForAttack handler silent.
+			        enemyTxf.root.transform.BroadcastMessage("JoinMeForAttack",SendMessageOptions.DontRequireReceiver);
 				   
 			    }
              }

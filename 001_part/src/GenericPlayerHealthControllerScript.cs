@@ -32,6 +32,13 @@ public class GenericPlayerHealthControllerScript : MonoBehaviour {
 	
 	public void HealthUpdate(int count)
 	{
+		total_health-=count;
 		
+		// With no health left the game controller offers save-me.
+		if(total_health<=0)
+		{
+			GameControllerCScript gameControllerCScript= (GameControllerCScript)GameControllerTxf.GetComponent(typeof(GameControllerCScript));
+			gameControllerCScript.PlayerDead();
+		}
 	}
 }

@@ -61,8 +61,6 @@ public class SaveMeButtonScript : MonoBehaviour {
 		if (enabled && trigger == Trigger.OnClick) {
 			if (transform.tag == "ok") {
 			
-				windowMgrGameTxf.SendMessage("ShowWindow", WindowManagerGame.POPUP_ID_NOT_ENOUGH_LIFE);
-		
 				// With no asset_mgr in the scene, no heart is spent and the player is not revived,
 				// but the save-me popup still closes.
 				GameObject assetMgr = GameObject.FindGameObjectWithTag("asset_mgr");					

@@ -190,7 +190,7 @@ public class ShootControllerScript : MonoBehaviour {
 				}
 				else {
 					
-					ShowFireEffects(forwardDirection*MAX_RAYCAST_LENGTH);
+					ShowFireEffects(FirePointTxf.position + forwardDirection*MAX_RAYCAST_LENGTH);
 				}
 			}	
 			// Ammo is consumed once per shot, hit or miss, grenade or not.

@@ -19,7 +19,7 @@ public class SimpleHealthBarScript : MonoBehaviour {
 	/// Bar width scales as health × 3: 100 gives a 300 px group, 50 gives 150 px.
 	/// </summary>
 	void OnGUI() {
-		if(hideHealthBar) {
+		if(!hideHealthBar) {
 			GUI.DrawTexture(new Rect(xPoint, yPoint, 314, 36), healthBorder);
 	
 			int healthTemp = health * 3;
@@ -35,6 +35,6 @@ public class SimpleHealthBarScript : MonoBehaviour {
 	
 	//Show Heath Bar
 	void ShowHealthBar(bool enable) {
-		hideHealthBar	= false;
+		hideHealthBar	= !enable;
 	}
 }

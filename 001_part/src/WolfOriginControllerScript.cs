@@ -3,7 +3,7 @@ using UnityEngine;
 public class WolfOriginControllerScript : MonoBehaviour
 {
 	
-	Transform[] WolfOriginTxfArr;
+	public Transform[] WolfOriginTxfArr;
 	
 	public Transform GetOriginPoint()
 	{

@@ -7,6 +7,9 @@ public class wolfSoundBehaviourScript : MonoBehaviour
 	/// </summary>
 	Transform mixTransform;
 
+	public AudioClip hitSound;
+	public AudioClip roarSound;
+
 	// Use this for initialization
 	void Start ()
 	{
@@ -17,5 +20,15 @@ public class wolfSoundBehaviourScript : MonoBehaviour
 	void Update ()
 	{
 		
+	}
+
+	void AudioPlayHit ()
+	{
+		this.audio.PlayOneShot(hitSound);
+	}
+
+	void AudioPlayRoar ()
+	{
+		this.audio.PlayOneShot(roarSound);
 	}
 }
