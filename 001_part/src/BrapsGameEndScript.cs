@@ -126,6 +126,11 @@ public class BrapsGameEndScript : MonoBehaviour {
 		repositionPlayer = true;
 	}
 
+	// Leaving the level puts the player and the camera on the end spots
+	public void GameExit() {
+		RepositionPlayer(playerTxf);
+	}
+
 	public void WelcomeToGame() {
 		EnableEndPointScenario(false);
 	}

@@ -185,8 +185,7 @@ public class BrapsRoadBlockersMgrScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Same as the center variant, but shows the blocker before moving it and only allocates when
-    /// the pool holds more than one child.
+    /// Same as the center variant, but shows the blocker before moving it.
     /// </summary>
     IEnumerator MyAllocateResourceFromPool(Transform posTxf,Transform poolTxf)
     {
@@ -197,10 +196,9 @@ public class BrapsRoadBlockersMgrScript : MonoBehaviour
             poolTxf = rockPoolsTxf;
         }
 
-        if (poolTxf.childCount > 1)
+        if (poolTxf.childCount > 0)
         {
-            // childrenCount is the count taken before any rock-pool fallback.
-            int childIndex = Random.Range(0, childrenCount);
+            int childIndex = Random.Range(0, poolTxf.childCount);
 
 			Transform blockerTxf = poolTxf.GetChild(childIndex);
             yield return new WaitForSeconds(0.1f);

@@ -21,10 +21,9 @@ public class BrapsTPSBikeCollisionSensorScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Unity calls OnTriggerEnter, not this name, so this runs only if something calls it directly.
     /// The log runs before the sendTriggerEvent gate.
     /// </summary>
-    void OnTriggerEnter2(Collider other)
+    void OnTriggerEnter(Collider other)
     {
         Debug.Log(tag + " --> OnTriggerEnter() -->" + other.tag);
         string dir = "left";

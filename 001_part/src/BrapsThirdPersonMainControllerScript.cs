@@ -128,9 +128,8 @@ public class BrapsThirdPersonMainControllerScript : MonoBehaviour {
                     if (debug)
                         Debug.Log("Player Main Controller: Moving with speed:" + speed);
 
-                    // The public IsShielded flag is checked, not the private isShielded set by the
-                    // shield messages. A hit while shielded is thrown away and does not wait.
-                    if (!IsShielded)
+                    // A hit while shielded is thrown away and does not wait.
+                    if (!isShielded)
                     {
                         if (hitFront)
                         {

@@ -505,10 +505,10 @@ public class BrapsThirdPersonRaceControllerRootScript : MonoBehaviour {
                     CollisionSide = "none";
                 }
                 else {
-                    // Set by the artifact shield timeout; because this flag is never cleared here,
-                    // EnablePlayerCollisions runs on every idle frame until a revive or reset
-                    // clears it.
+                    // Set by the artifact shield timeout; cleared here so the collisions come
+                    // back once.
                     if (isArtifactShieldEnd == true) {
+                        isArtifactShieldEnd = false;
                         EnablePlayerCollisions();
                     }
                 }

@@ -19,6 +19,11 @@ public class BrapsThirdPersonRaceKeyboardScript : MonoBehaviour {
         isGameOver = true;
     }
 
+    // A crash stops the steering until the next play or reset
+    public void PlayerHit() {
+        EndGame();
+    }
+
     public void StartGame() {
         yRotate   = 0.0f;
         turnAngle = 0.0f;

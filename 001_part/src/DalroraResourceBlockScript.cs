@@ -111,6 +111,12 @@ public class DalroraResourceBlockScript : MonoBehaviour {
       
         }
     }    
+    // A road blocker taken from its pool is shown with its own layers
+    public void ShowMe()
+    {
+        SetDefaultLayer();
+    }
+
     /// <summary>
     /// Returns the piece to the pool at its origin and makes it visible again.
     /// </summary>

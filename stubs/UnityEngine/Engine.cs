@@ -167,6 +167,7 @@ namespace UnityEngine
 			if (ignore) ignored.Add(key); else ignored.Remove(key);
 		}
 		public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return ignored.Contains(Math.Min(layer1, layer2) * 64L + Math.Max(layer1, layer2)); }
+		internal static void Reset() { ignored.Clear(); }
 
 		static List<Collider> Colliders(int layerMask)
 		{

@@ -42,7 +42,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects.ToArray()) go.destroyed = true;
 			objects.Clear(); coroutines.Clear(); toDestroy.Clear(); invokes.Clear();
-			Time.Reset(); Input.Reset(); Screen.Reset(); LayerMask.Reset(); Camera.Reset(); Random.Reset();
+			Time.Reset(); Input.Reset(); Screen.Reset(); LayerMask.Reset(); Physics.Reset(); Camera.Reset(); Random.Reset();
 			RenderSettings.skybox = null; RenderSettings.fog = false;
 			levelRequested = -1;
 			log.Clear();
@@ -322,6 +322,8 @@ namespace UnityEngine
 
 		public static void Trigger(string message, Collider receiver, Collider other)
 		{
+			// Layers whose collisions are ignored meet no triggers
+			if (Physics.GetIgnoreLayerCollision(receiver.gameObject.layer, other.gameObject.layer)) return;
 			receiver.gameObject.SendMessage(message, other, SendMessageOptions.DontRequireReceiver);
 		}
 		public static void Collide(string message, GameObject receiver, Collision collision)

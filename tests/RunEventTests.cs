@@ -1,0 +1,113 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests {
+
+public class RunEventTests {
+
+	static GameObject Go(string name, Transform parent = null, string tag = null) {
+		var go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent;
+		if (tag != null) go.tag = tag;
+		return go;
+	}
+
+	// The hub tells this object too of the run's events
+	static T Client<T>(RideScene s, string name, Transform parent = null) where T : Component {
+		var c = Go(name, parent).AddComponent<T>();
+		s.root.notificationClients = s.root.notificationClients.Concat(new[] { c.transform }).ToArray();
+		return c;
+	}
+
+	// A pooled rock blocker: its side and centre colliders are what the front sensor meets
+	static Transform Rock(Transform pool) {
+		var rock = Go("rock", pool, "rock");
+		rock.AddComponent<DalroraResourceBlockScript>().ResourcePoolTxf = pool;
+		Go("center", rock.transform, "rock_02_center").AddComponent<MeshCollider>();
+		return rock.transform;
+	}
+
+	// The front sensor on the bike, on the player's collision layer 8
+	static Collider FrontSensor(RideScene s) {
+		var sensor = Client<BrapsTPSBikeCollisionSensorScript>(s, "front_sensor", s.root.transform);
+		sensor.playerTxf = s.root.transform;
+		sensor.playerMainControllerTxf = s.main.transform;
+		sensor.gameObject.layer = 8;
+		return sensor.gameObject.AddComponent<MeshCollider>();
+	}
+
+	[Fact]
+	public void BlockersArePlacedAndAFrontHitCrashesIntoTheSaveMeOffer() {
+		Host.Reset();
+		var s = RideScene.Build("straight_01", "straight_01", "straight_01", "straight_01", "straight_01");
+		foreach (Transform block in s.pool.transform)
+			block.GetComponent<RoadBasicBlock>().blockerPosTxf = Go("blocker_pos", block).transform;
+		var blockers = Go("road_blockers_mgr").AddComponent<BrapsRoadBlockersMgrScript>();
+		var levelPool = Go("level_2_pool").transform;
+		blockers.gameLevel_2_BlockerPoolArr = new[] { levelPool };
+		blockers.rockPoolsTxf = Go("rock_pool").transform;
+		Transform first = Rock(levelPool), second = Rock(blockers.rockPoolsTxf);
+		s.level.roadBlockersMgrTxf = blockers.transform;
+		s.level.currentLevel = 1;
+		s.scenario.level2_ScenarioTxfArr = s.scenario.level1_ScenarioTxfArr;
+		var rider = s.root.dalroraPlayerModelMgrTxf.GetComponent<DalroraPlayerModelsMgrScript>().playerPrefabArr[0];
+		rider.gameObject.AddComponent<BrapsPlayerInfoScript>();
+		var bone = Go("bone", rider).AddComponent<Rigidbody>();
+		bone.isKinematic = true;
+		bone.gameObject.AddComponent<MeshCollider>();
+		var fall = Client<DalroraPlayerFallManager>(s, "fall_body");
+		fall.gameObject.AddComponent<Rigidbody>();
+		fall.player3dModelTxf = s.root.transform.Find("bike_mount");
+		fall.playerModelsRepositoryMgrTxf = s.root.dalroraPlayerModelMgrTxf;
+		fall.isPlayer = true;
+		var windows = MenuTests.MakeWindowManager();
+		s.root.notificationClients = s.root.notificationClients.Concat(new[] { windows.transform }).ToArray();
+		var sensor = FrontSensor(s);
+		s.Play();
+
+		// The level's last blocker goes on the first new block; then the pool is empty and a rock is taken
+		s.Enter(s.road.headRoadBlockTxf);
+		Host.RunFor(0.8f);
+		Transform block1 = s.road.headRoadBlockTxf;
+		Assert.Same(block1.Find("blocker_pos"), first.parent);
+		s.Enter(block1);
+		Host.RunFor(0.8f);
+		Assert.Same(s.road.headRoadBlockTxf.Find("blocker_pos"), second.parent);
+
+		// Passed blocks give their blockers back to the pools
+		for (int i = 0; i < 2; i++) {
+			s.Enter(s.road.headRoadBlockTxf);
+			Host.RunFor(0.8f);
+		}
+		Assert.Same(levelPool, first.parent);
+
+		Host.Trigger("OnTriggerEnter", sensor, second.Find("center").collider);
+		Host.RunFor(1.9f);
+		Assert.False(s.status.isGamePlaying);
+		float z = s.root.transform.position.z;
+		Host.RunFor(0.6f);
+		Assert.Equal(z, s.root.transform.position.z);
+		Assert.False(fall.rigidbody.isKinematic);
+		Assert.Same(fall.transform, fall.player3dModelTxf.parent);
+		Transform riderNow = s.root.dalroraPlayerModelMgrTxf.GetComponent<DalroraPlayerModelsMgrScript>().currentPlayerTxf;
+		Assert.False(riderNow.Find("bone").rigidbody.isKinematic);
+		Assert.False(riderNow.GetComponent<Animator>().enabled);
+		Assert.True(windows.WindowArray[WINDOW_MGR.WINDOW_ID_SAVE_ME].activeSelf);
+	}
+
+	[Fact]
+	public void FallingOffTheTrackEndsTheRun() {
+		Host.Reset();
+		var s = RideScene.Build();
+		var offTrack = Client<BrapsThirdPersonOffTrackDectectorScript>(s, "off_track");
+		offTrack.DALRORAPlayerRootTxf = s.root.transform;
+		s.Play();
+		Host.RunFor(0.5f);
+		Assert.True(s.status.isGamePlaying);
+		s.root.transform.position += new Vector3(0, -1, 0);
+		Host.RunFor(0.5f);
+		Assert.False(s.status.isGamePlaying);
+	}
+}
+}
