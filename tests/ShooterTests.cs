@@ -86,6 +86,7 @@ class ShooterScene
 		gc.scorePointControllerTxf = points.transform;
 		gc.hudTextControllerTxf = texts.transform;
 		Go("exploder", "exploder_mgr").AddComponent<ExploderMgrScript>();
+		Go("assets", "asset_mgr").AddComponent<AssetManagerScript>();
 		GenericEnemyWayPointScript wayPoints = Go("wayPoints").AddComponent<GenericEnemyWayPointScript>();
 		wayPoints.DEFAULT_LAYER_INDEX = 0;
 		wayPoints.wpLayerArr = new[] { Go("layer").transform };
@@ -128,6 +129,23 @@ class ShooterScene
 		controller.currentWaypointLayerTxf = layer.transform;
 		root.AddComponent<GenericEnemyHitScript>().controllerAiTransform = ai.transform;
 		return controller;
+	}
+
+	// A popup's button, tagged ok or cancel.
+	public T Button<T>(string tag) where T : MonoBehaviour
+	{
+		T button = Go(tag, tag).AddComponent<T>();
+		foreach (string name in new[] { "windowMgrGameTxf", "ammunitionManagerTxf", "ammunitionControllerTxf", "gameControlerTxf", "loadLevelMgrTxf" })
+		{
+			FieldInfo f = typeof(T).GetField(name);
+			if (f != null) f.SetValue(button, name.StartsWith("window") ? gc.windowMgrGameTxf : name.StartsWith("ammunition") ? ammo.transform : gc.transform);
+		}
+		return button;
+	}
+
+	public void Hits(int count)
+	{
+		for (int i = 0; i < count; i++) player.SendMessage("PlayerHit");
 	}
 
 	public static void NoErrors()
@@ -186,6 +204,84 @@ public class ShooterTests
 		Assert.Contains("[Exploder] Explode:wolf", Host.log);
 		Assert.Equal("+10", s.hud.text);
 		Assert.False(grenade);
+		ShooterScene.NoErrors();
+	}
+
+	[Fact]
+	public void OutOfAmmunitionRefillsForStarsOrShowsNotEnoughStars()
+	{
+		ShooterScene s = new ShooterScene("level-2");
+		PlayerPrefs.SetInt("STS_stars", 600);
+		s.ammo.currentAmmunitionID = AmmunitionControllerScript.MISSILE_ID;
+		NoAmmunitionGameScript ok = s.Button<NoAmmunitionGameScript>("ok");
+		ok.ammunitionIndex = 3;
+		Host.Frame();
+		s.shoot.SendMessage("FireBrust");
+		Host.Frame();
+		Assert.Equal("0", s.bullets.text);
+		Assert.True(s.popups[WindowManagerGame.POPUP_ID_NOT_ENOUGH_MISSLES].activeSelf);
+		Assert.Equal(0f, Time.timeScale);
+
+		Host.Click(ok.gameObject);
+		Assert.False(s.popups[WindowManagerGame.POPUP_ID_NOT_ENOUGH_MISSLES].activeSelf);
+		Assert.Equal(100, PlayerPrefs.GetInt("STS_stars"));
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal("1", s.bullets.text);
+
+		s.shoot.SendMessage("FireBrust");
+		Host.Frame();
+		Host.Click(ok.gameObject);
+		Assert.True(s.popups[WindowManagerGame.POPUP_ID_NOT_ENOUGH_STARS].activeSelf);
+		Assert.Equal(100, PlayerPrefs.GetInt("STS_stars"));
+		ShooterScene.NoErrors();
+	}
+
+	[Fact]
+	public void NoHealthOffersSaveMeAndAHeartRevives()
+	{
+		ShooterScene s = new ShooterScene();
+		PlayerPrefs.SetInt("STS_hearts", 1);
+		SaveMeButtonScript ok = s.Button<SaveMeButtonScript>("ok");
+		Host.Frame();
+		s.Hits(9);
+		Assert.Equal(10, s.health.total_health);
+		Assert.True(s.gc.IsPlayerAlive());
+		s.Hits(1);
+		Assert.False(s.gc.IsPlayerAlive());
+		Assert.True(s.popups[WindowManagerGame.POPUP_ID_SAVE_ME].activeSelf);
+
+		Host.Click(ok.gameObject);
+		Assert.Equal(0, PlayerPrefs.GetInt("STS_hearts"));
+		Assert.True(s.gc.IsPlayerAlive());
+		Assert.Equal(100, s.health.total_health);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(s.popups[WindowManagerGame.POPUP_ID_SAVE_ME].activeSelf);
+		Assert.False(s.popups[WindowManagerGame.POPUP_ID_NOT_ENOUGH_LIFE].activeSelf);
+		ShooterScene.NoErrors();
+	}
+
+	[Fact]
+	public void NoHeartOffersLifeForStarsAndCancelEndsGame()
+	{
+		ShooterScene s = new ShooterScene();
+		PlayerPrefs.SetInt("STS_stars", StarsManagerScript.STARS_FOR_ONE_LIFE_COUNTS);
+		SaveMeButtonScript saveMe = s.Button<SaveMeButtonScript>("ok");
+		NoLifeGameScript buyLife = s.Button<NoLifeGameScript>("ok");
+		NoLifeGameScript cancel = s.Button<NoLifeGameScript>("cancel");
+		Host.Frame();
+		s.Hits(10);
+		Host.Click(saveMe.gameObject);
+		Assert.False(s.gc.IsPlayerAlive());
+		Assert.True(s.popups[WindowManagerGame.POPUP_ID_NOT_ENOUGH_LIFE].activeSelf);
+
+		Host.Click(buyLife.gameObject);
+		Assert.Equal(0, PlayerPrefs.GetInt("STS_stars"));
+		Assert.True(s.gc.IsPlayerAlive());
+		Assert.False(s.popups[WindowManagerGame.POPUP_ID_NOT_ENOUGH_LIFE].activeSelf);
+
+		Host.Click(cancel.gameObject);
+		Assert.True(s.gc.GameOver());
+		Assert.Equal(s.gc.GAME_OVER_LEVEL, Host.levelRequested);
 		ShooterScene.NoErrors();
 	}
 
