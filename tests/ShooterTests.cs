@@ -171,6 +171,11 @@ public class ShooterTests
 		Assert.Equal("995", s.bullets.text);
 		Assert.True(Vector3.Dot(s.fireEffect.transform.forward, Vector3.forward) > 0.999f);
 		Assert.Contains(s.sound.oneShots, c => c.name == "gun");
+		// The HUD follows the hit.
+		Host.Frame();
+		Assert.Equal("+25", s.hud.text);
+		Assert.True(s.scorePoint.activeSelf);
+		Assert.Equal(new Vector3(0, 0, 20), s.scorePoint.transform.position);
 		ShooterScene.NoErrors();
 	}
 
@@ -283,19 +288,5 @@ public class ShooterTests
 		Assert.True(s.gc.GameOver());
 		Assert.Equal(s.gc.GAME_OVER_LEVEL, Host.levelRequested);
 		ShooterScene.NoErrors();
-	}
-
-	[Fact]
-	public void HudFollowsHits()
-	{
-		ShooterScene s = new ShooterScene();
-		GenericEnemyControllerAiScript enemy = s.Enemy("wolf", new Vector3(0, 0, 20), new Vector3(0, 0, 40), new Vector3(0, 0, 20));
-		enemy.HealthLevel = 100;
-		Host.RunFor(0.6f);
-		s.shoot.SendMessage("FireBrust");
-		Host.Frames(2);
-		Assert.Equal("+25", s.hud.text);
-		Assert.True(s.scorePoint.activeSelf);
-		Assert.Equal(new Vector3(0, 0, 20), s.scorePoint.transform.position);
 	}
 }
