@@ -141,6 +141,19 @@ public class StarStoreTests
 	}
 
 	[Fact]
+	public void APaidProHidesTheStoresBuyProButton()
+	{
+		Host.Reset();
+		BuildStore(0);
+		StoreBuyProHideScript buyPro = Button<StoreBuyProHideScript>("buy_pro", windowMgr.transform);
+		GameObject.FindGameObjectWithTag("storekit_mgr").SendMessage("BuyStoreItem", AssetManagerRunScript.PRODUCT_ID_PRO);
+		Assert.True(buyPro.gameObject.activeSelf);
+		BillingService.MarkPaid(AssetManagerRunScript.PRODUCT_ID_PRO);
+		GameObject.FindGameObjectWithTag("storekit_mgr").SendMessage("BuyStoreItem", AssetManagerRunScript.PRODUCT_ID_PRO);
+		Assert.False(buyPro.gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void WithNoStoreKitManagerAPackLeavesNoInProgressPopup()
 	{
 		Host.Reset();
