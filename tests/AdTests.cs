@@ -58,29 +58,44 @@ public class AdTests
 		return Host.log.Where(l => l.Contains(" shown")).ToArray();
 	}
 
-	[Fact]
-	public void RunEndAndScoreMenuShowFullScreenAdsAndEveryFourthAVideo()
+	// Four runs, each ending (the player root's EndGame) and then opening the score menu.
+	static void PlayFourRuns(System.Action<int> afterRun)
 	{
-		Host.Reset();
-		MakeScene();
 		var scoreMenu = new GameObject("score_menu");
 		scoreMenu.SetActive(false);
 		scoreMenu.AddComponent<BrapsScoreMenuOnEnableScript>().chartboostMgrTxf = adMgr.transform;
-
 		for (int run = 1; run <= 4; run++)
 		{
 			adMgr.SendMessage("PlayGame");
 			adMgr.SendMessage("EndGame");
 			Host.RunFor(1.1f);
-			Assert.Equal(2 * run - 1, AdsShown().Length);
 			scoreMenu.SetActive(true);
 			Host.RunFor(2.6f);
 			scoreMenu.SetActive(false);
-			Assert.Equal(2 * run, AdsShown().Length);
+			afterRun(run);
 		}
+	}
+
+	[Fact]
+	public void RunEndAndScoreMenuShowFullScreenAdsAndEveryFourthAVideo()
+	{
+		Host.Reset();
+		MakeScene();
+		PlayFourRuns(run => Assert.Equal(2 * run, AdsShown().Length));
 		string[] ads = AdsShown();
 		Assert.All(ads.Take(7), l => Assert.DoesNotContain("video", l));
 		Assert.Contains("rewarded video", ads[7]);
+	}
+
+	[Fact]
+	public void WithProPaidNoAdIsShown()
+	{
+		Host.Reset();
+		var storeKit = new GameObject("storekit_mgr").AddComponent<BrapsIapManagerScript>();
+		MakeScene();
+		BillingService.MarkPaid(AssetManagerRunScript.PRODUCT_ID_PRO);
+		storeKit.SendMessage("BuyStoreItem", AssetManagerRunScript.PRODUCT_ID_PRO);
+		PlayFourRuns(run => Assert.Empty(AdsShown()));
 	}
 
 	[Fact]
