@@ -39,7 +39,8 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "Assembly-CSharp-data");
+		// Beside the running program, so that each build keeps its own saved data from one run to the next.
+		public static string persistentDataPath = Path.Combine(AppContext.BaseDirectory, "persistentData");
 		public static void LoadLevel(int index) { Host.levelRequested = index; Debug.Log("LoadLevel " + index); }
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 	}
