@@ -50,7 +50,7 @@ public class AdTests
 		notifierGO.AddComponent<BrapsAdColonyEventNotifierScript>().adnetworkMgrTxf = notifierGO.transform;
 
 		Host.Frames(12);
-		adMgr.SendMessage("WelcomeToGame");
+		root.SendMessage("WelcomeToGame");
 	}
 
 	static string[] AdsShown()
@@ -103,7 +103,6 @@ public class AdTests
 	{
 		Host.Reset();
 		MakeScene();
-		root.GetComponent<BrapsThirdPersonRaceControllerRootScript>().SendMessage("WelcomeToGame");
 		iWindowManagerScript wm = saveMe.WindowManagerTxf.GetComponent<iWindowManagerScript>();
 		wm.Show(WINDOW_MGR.BUTTON_TYPE_PLAY_MENU_GAME_OVER);
 		Assert.True(windows[WINDOW_MGR.WINDOW_ID_SAVE_ME].activeSelf);
