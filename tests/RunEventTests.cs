@@ -37,6 +37,22 @@ public class RunEventTests {
 		return sensor.gameObject.AddComponent<MeshCollider>();
 	}
 
+	// Two road markers on a block, the first one its start marker
+	static Transform[] Markers(Transform block) {
+		var group = Go("markers", block).transform;
+		group.localPosition = Vector3.zero;
+		var m = new Transform[2];
+		for (int i = 1; i >= 0; i--) {
+			var info = Go("marker" + i, group, "road_position_mark").AddComponent<DalroraRoadMarkerInfoScript>();
+			info.gameObject.AddComponent<MeshCollider>();
+			info.transform.localPosition = new Vector3(0, 0, 25 + 50 * i);
+			info.next = i == 0 ? m[1] : null;
+			m[i] = info.transform;
+		}
+		block.GetComponent<RoadBasicBlock>().startRoadPositionMarkerTxf = m[0];
+		return m;
+	}
+
 	[Fact]
 	public void BlockersArePlacedAndAFrontHitCrashesIntoTheSaveMeOffer() {
 		Host.Reset();
@@ -108,6 +124,55 @@ public class RunEventTests {
 		s.root.transform.position += new Vector3(0, -1, 0);
 		Host.RunFor(0.5f);
 		Assert.False(s.status.isGamePlaying);
+	}
+
+	[Fact]
+	public void ReviveRidesShieldedFromTheLastMarkerThenHandsBackControl() {
+		Host.Reset();
+		var s = RideScene.Build("straight_00", "straight_00", "straight_00", "straight_00");
+		s.engine.avgMotoCycleSpeed = 20;
+		s.engine.minMotoCycleSpeed = 10;
+		Transform[] start0 = Markers(s.startRoads[0].transform), start1 = Markers(s.startRoads[1].transform);
+		foreach (Transform block in s.pool.transform)
+			Markers(block);
+		var ride = Client<DalroraAutoRideRoadMarkerSensorsScript>(s, "auto_ride", s.root.transform);
+		ride.gameObject.AddComponent<AudioSource>();
+		var rideSensor = ride.gameObject.AddComponent<MeshCollider>();
+		ride.motoEngineTxf = s.engine.transform;
+		ride.tranformMgrTxf = s.detector.tranformMgrTxf;
+		ride.player3DModelTxf = Go("model", s.root.transform).transform;
+		ride.cameraTxf = s.camera.transform;
+		s.camera.gameObject.AddComponent<DalroraSmoothCameraFollowScript>().playerTxf = s.root.transform;
+		var sensor = FrontSensor(s);
+		s.Play();
+		s.Enter(s.startRoads[1].transform);
+		Host.RunFor(0.6f);
+		s.Enter(s.road.headRoadBlockTxf);
+		Host.RunFor(0.6f);
+		foreach (Transform marker in new[] { start0[0], start0[1], start1[0] })
+			Host.Trigger("OnTriggerEnter", rideSensor, marker.collider);
+		s.root.TriggerGameOver();
+		Host.RunFor(0.5f);
+		Assert.False(s.status.isGamePlaying);
+
+		s.root.TriggerRevivePlayer();
+		Host.RunFor(0.3f);
+		Vector3 pos = s.root.transform.position;
+		Assert.True(Mathf.Abs(pos.x - start0[1].position.x) < 0.01f && Mathf.Abs(pos.z - start0[1].position.z) < 0.01f, "back on the last marker");
+		Assert.True(Physics.GetIgnoreLayerCollision(8, 12));
+		Host.RunFor(1f);
+		Assert.True(s.root.transform.position.z > start0[1].position.z + 5, "rides itself");
+		Host.Trigger("OnTriggerEnter", sensor, Rock(Go("rocks").transform).Find("center").collider);
+		Host.RunFor(3.5f);
+		Assert.True(s.status.isGamePlaying, "a hit while shielded does not end the run");
+		Assert.Equal(BrapsThirdPersonRaceControllerRootScript.PLAYER_ROOT_STATE_PLAYING, s.root.PLAYER_ROOT_STATE);
+		Assert.False(ride.autoPlay);
+		Assert.False(Physics.GetIgnoreLayerCollision(8, 12));
+		float y = s.root.transform.eulerAngles.y;
+		Host.SetAcceleration(new Vector3(0.5f, 0, 0));
+		Host.RunFor(0.5f);
+		float turn = (s.root.transform.eulerAngles.y - y + 360) % 360;
+		Assert.True(turn > 0.5f && turn < 180, "the player steers again: " + turn);
 	}
 }
 }
