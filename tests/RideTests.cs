@@ -34,6 +34,8 @@ class RideScene {
 	}
 
 	// A road block: mesh, coins, end point 100 ahead, gate anchor 50 ahead, entry trigger two levels down
+	public int scenerySlots;
+
 	RoadBasicBlock Block(string tag, Transform parent, Transform poolTxf) {
 		var b = Go(tag, parent, tag).AddComponent<RoadBasicBlock>();
 		b.parentTxf = poolTxf;
@@ -46,11 +48,21 @@ class RideScene {
 		b.sceneGatePosTxf = Go("gate_pos", b.transform).transform;
 		b.sceneGatePosTxf.localPosition = new Vector3(0, 0, 50);
 		Go("entry", Go("entries", b.transform).transform, "entry").AddComponent<MeshCollider>();
+		// Roadside scenery slots: side, row, slot
+		b.randomScenarioTxf = Go("scenery", b.transform).transform;
+		var row = Go("row", Go("left", b.randomScenarioTxf).transform).transform;
+		for (int i = 0; i < scenerySlots; i++)
+			Go("slot" + i, row, "left");
 		return b;
 	}
 
 	public static RideScene Build(params string[] poolTags) {
+		return Build(0, poolTags);
+	}
+
+	public static RideScene Build(int scenerySlots, params string[] poolTags) {
 		var s = new RideScene();
+		s.scenerySlots = scenerySlots;
 		var handles = Add<BrapsTransformHandleMgrScript>("transform_mgr");
 		handles.TransformArr = new Transform[14];
 
@@ -84,7 +96,9 @@ class RideScene {
 		models.playerPrefabArr = new Transform[] { rider.transform };
 
 		s.score = Add<DalroraScoreMgrScript>("score_mgr");
+		s.score.scoreUIlabel = Add<UILabel>("score_label");
 		s.level = Add<DalroraLevelMgrScript>("level_mgr");
+		s.level.distanceUIlabel = Add<UILabel>("distance_label");
 		s.status = Add<BrapsGameStatusScript>("game_status");
 
 		s.engine = Add<DalroraMotorCycleEngineScript>("engine", rootTxf);
@@ -214,6 +228,8 @@ public class RideTests {
 		Host.RunFor(0.6f);
 		s.Enter(s.road.headRoadBlockTxf);
 		Assert.Equal(30f, s.level.distance);
+		Assert.Equal("30", s.level.distanceUIlabel.text);
+		Assert.Equal(s.score.scoreVal.ToString(), s.score.scoreUIlabel.text);
 
 		s.root.TriggerGameOver();
 		Host.Frames(2);
@@ -311,6 +327,80 @@ public class RideTests {
 		Assert.Equal("Skybox/Water/Water_Front", RenderSettings.skybox.GetTexture("_FrontTex").name);
 		Assert.Same(s.sound.sceneMusicArr[4], s.sound.audio.clip);
 		Assert.True(s.sound.audio.isPlaying);
+
+		s.root.TriggerGameOver();
+		Host.Frames(2);
+		s.root.TriggerGameReset();
+		Host.Frames(5);
+		Assert.Equal("terrain_01", s.scenario.currentScenarioLayer);
+		Assert.NotEqual(0, s.camera.cullingMask & (1 << LayerMask.NameToLayer("terrain_01")));
+		Assert.Equal(0, s.camera.cullingMask & (1 << LayerMask.NameToLayer("sea")));
+	}
+
+	[Fact]
+	public void ABlockEnteredAgainOrAnEmptyPoolAddsNothing() {
+		Host.Reset();
+		var s = RideScene.Build("straight_01");
+		s.Play();
+		s.Enter(s.startRoads[1].transform);
+		Host.RunFor(0.8f);
+		Transform head = s.road.headRoadBlockTxf;
+		s.Enter(s.startRoads[1].transform);
+		Host.RunFor(0.8f);
+		Assert.Same(head, s.road.headRoadBlockTxf);
+		Assert.Equal(10f, s.level.distance);
+
+		s.Enter(head);
+		Host.RunFor(0.8f);
+		Assert.Same(head, s.road.headRoadBlockTxf);
+		Assert.False(s.road.changingTrack);
+		Assert.Equal(30f, s.level.distance);
+	}
+
+	[Fact]
+	public void SceneryIsPlacedOnNewBlocksAndGoesBackToItsPool() {
+		Host.Reset();
+		var s = RideScene.Build(20, "straight_00", "straight_00", "straight_00", "straight_00");
+		var scenery = new GameObject("scenery_pool").transform;
+		s.scenes[0].resourcePoolTxf = scenery;
+		for (int i = 0; i < 3; i++) {
+			var tree = new GameObject("tree" + i).AddComponent<DalroraResourceBlockScript>();
+			tree.transform.parent = scenery;
+			tree.ResourcePoolTxf = scenery;
+		}
+		s.Play();
+		s.Enter(s.startRoads[1].transform);
+		Host.RunFor(2);
+		Transform first = s.road.headRoadBlockTxf;
+		var placed = first.GetComponentsInChildren<DalroraResourceBlockScript>();
+		Assert.NotEmpty(placed);
+		Assert.Equal(new Vector3(0, -0.5f, 0), placed[0].transform.localPosition);
+
+		for (int i = 0; i < 3; i++) {
+			s.Enter(s.road.headRoadBlockTxf);
+			Host.RunFor(i < 2 ? 0.8f : 3);
+		}
+		Assert.Same(s.pool.transform, first.parent);
+		Assert.Empty(first.GetComponentsInChildren<DalroraResourceBlockScript>());
+		Assert.DoesNotContain(Host.log, line => line.Contains("has no receiver") && line.Contains("InitPosition"));
+	}
+
+	[Fact]
+	public void SeaSplashesUnderARider() {
+		Host.Reset();
+		var effects = new GameObject("effect_mgr").AddComponent<BrapsGameEffectMgrScript>();
+		effects.WaterSplashPrefab = new GameObject("splash").transform;
+		effects.WaterSplashPrefab.tag = "water_splash";
+		var sea = new GameObject("sea").AddComponent<BrapsScenarioSeaSplashScript>();
+		sea.gameObject.AddComponent<MeshCollider>();
+		sea.dalroraEffectMgrTxf = effects.transform;
+		var rider = new GameObject("rider");
+		rider.tag = "player_00";
+		rider.transform.position = new Vector3(5, 0, 7);
+		Host.Trigger("OnTriggerEnter", sea.collider, rider.AddComponent<MeshCollider>());
+		var splashes = GameObject.FindGameObjectsWithTag("water_splash");
+		Assert.Equal(2, splashes.Length);
+		Assert.Equal(new Vector3(5, -4, 7), splashes[1].transform.position);
 	}
 
 	[Fact]
