@@ -174,5 +174,113 @@ public class RunEventTests {
 		float turn = (s.root.transform.eulerAngles.y - y + 360) % 360;
 		Assert.True(turn > 0.5f && turn < 180, "the player steers again: " + turn);
 	}
+
+	// The player's pickup trigger, the magnet and shield timers with their HUD labels, the power-up
+	// display on the bike, and the artifact manager that tells the timers of straight roads
+	static DalroraCoinCollecterScript PowerUps(RideScene s) {
+		var display = Go("artifact_display", s.root.transform).AddComponent<BrapsPlayerArtifactDisplayMgrScript>();
+		display.playerRootTxf = s.root.transform;
+		display.magnetTxf = Go("magnet_fx", display.transform).transform;
+		display.shieldTxf = Go("shield_fx", display.transform).transform;
+		var collector = Client<DalroraCoinCollecterScript>(s, "coin_collector", s.root.transform);
+		collector.gameObject.AddComponent<AudioSource>();
+		collector.gameObject.AddComponent<MeshCollider>();
+		collector.shieldPickupSoundTxf = Go("shield_sound", collector.transform).transform;
+		var magnet = Client<BrapsMagnetTimerScript>(s, "magnet_timer");
+		magnet.tag = "magnet";
+		magnet.magnetSensorTxf = collector.transform;
+		magnet.timerLabel = Go("magnet_label").AddComponent<UILabel>();
+		magnet.playerArtifactDisplayMgrTxf = display.transform;
+		var shield = Client<BrapsShieldTimerScript>(s, "shield_timer");
+		shield.tag = "shield";
+		shield.timerLabel = Go("shield_label").AddComponent<UILabel>();
+		shield.playerArtifactDisplayMgrTxf = display.transform;
+		collector.magnetArtifactTimerTxf = magnet.transform;
+		collector.shieldArtifactTimerTxf = shield.transform;
+		var artifacts = Client<BrapsArtifactManagerScript>(s, "artifact_mgr");
+		artifacts.artifactArr = new[] { magnet.transform, shield.transform };
+		s.root.artifactMgrTxf = artifacts.transform;
+		return collector;
+	}
+
+	static Collider Pickup(string tag, Transform parent = null) {
+		return Go(tag, parent, tag).AddComponent<MeshCollider>();
+	}
+
+	[Fact]
+	public void CoinsMagnetAndHeartsArePickedUp() {
+		Host.Reset();
+		var s = RideScene.Build("straight_01", "straight_01", "straight_01");
+		var collector = PowerUps(s);
+		var generator = Client<BrapsArtifactGenratorScript>(s, "artifact_generator");
+		generator.levelMgrTxf = s.level.transform;
+		generator.artifactsTxf = Go("artifacts", generator.transform).transform;
+		generator.gateTxf = Go("exit", generator.transform, "artifact_mgr_exit").transform;
+		generator.timeLimit = 1;
+		var heart = Pickup("heart", generator.artifactsTxf);
+		heart.gameObject.AddComponent<DalroraResourceBlockScript>().ResourcePoolTxf = generator.artifactsTxf;
+		s.level.scenarioMgrTxf = s.scenario.transform;
+		s.scenario.generatedheartsTxf = Go("generated_hearts").transform;
+		s.Play();
+
+		var coin = Pickup("coin");
+		Host.Trigger("OnTriggerEnter", collector.collider, coin);
+		Assert.Equal(1, PlayerPrefs.GetInt(DalroraAssetsStatusMgrScript.PickupCoinsID));
+		Assert.Equal(LayerMask.NameToLayer("invisible"), coin.gameObject.layer);
+		Host.Trigger("OnTriggerEnter", collector.collider, Pickup("magnet"));
+		Assert.Equal(13f, collector.transform.localScale.x);
+
+		// The generator shows its heart; the next new block carries it 4 above the block's end
+		Host.RunFor(1.1f);
+		s.Enter(s.road.headRoadBlockTxf);
+		Host.RunFor(0.8f);
+		Vector3 end = s.road.headRoadBlockTxf.GetComponent<RoadBasicBlock>().endPoint.position;
+		Assert.True(Vector3.Distance(end + new Vector3(0, 4, 0), generator.transform.position) < 0.01f);
+		Assert.Same(s.scenario.generatedheartsTxf, generator.transform.parent);
+		Assert.Equal(LayerMask.NameToLayer("coin"), heart.gameObject.layer);
+		Host.Trigger("OnTriggerEnter", s.detector.collider, heart);
+		Assert.Equal(1, PlayerPrefs.GetInt(DalroraAssetsStatusMgrScript.PickupHeartsID));
+	}
+
+	[Fact]
+	public void MagnetAndShieldTimeOutAndTheShieldKeepsHitsOffUntilThen() {
+		Host.Reset();
+		PlayerPrefs.SetInt("magnet_time_factor", 1);
+		var s = RideScene.Build("straight_00", "straight_00", "straight_00");
+		var collector = PowerUps(s);
+		var magnet = collector.magnetArtifactTimerTxf.GetComponent<BrapsMagnetTimerScript>();
+		var shield = collector.shieldArtifactTimerTxf.GetComponent<BrapsShieldTimerScript>();
+		var display = magnet.playerArtifactDisplayMgrTxf.GetComponent<BrapsPlayerArtifactDisplayMgrScript>();
+		var sensor = FrontSensor(s);
+		var rock = Rock(Go("rocks").transform).Find("center");
+		rock.gameObject.layer = 12;
+		s.Play();
+
+		// Magnet: 5 s, a quarter more for each factor step from 0: 7.5 s at factor 1
+		Host.Trigger("OnTriggerEnter", collector.collider, Pickup("magnet"));
+		Assert.True(display.magnetTxf.gameObject.activeSelf && magnet.timerLabel.gameObject.activeSelf);
+		Host.RunFor(7.2f);
+		Assert.Equal(13f, collector.transform.localScale.x);
+		Assert.Equal("7/8", magnet.timerLabel.text);
+		Host.RunFor(0.5f);
+		Assert.False(display.magnetTxf.gameObject.activeSelf || magnet.timerLabel.gameObject.activeSelf);
+		Assert.Equal(1f, collector.transform.localScale.x);
+
+		// Shield: 10 s, ending on a straight road
+		s.Enter(s.startRoads[1].transform);
+		Host.RunFor(0.6f);
+		s.Enter(s.road.headRoadBlockTxf);
+		Host.Trigger("OnTriggerEnter", collector.collider, Pickup("shield"));
+		Assert.True(display.shieldTxf.gameObject.activeSelf && shield.timerLabel.gameObject.activeSelf);
+		Host.Trigger("OnTriggerEnter", sensor, rock.collider);
+		Host.RunFor(2f);
+		Assert.True(s.status.isGamePlaying);
+		Host.RunFor(8.5f);
+		Assert.False(display.shieldTxf.gameObject.activeSelf || shield.timerLabel.gameObject.activeSelf);
+		Assert.False(Physics.GetIgnoreLayerCollision(8, 12));
+		Host.Trigger("OnTriggerEnter", sensor, rock.collider);
+		Host.RunFor(2f);
+		Assert.False(s.status.isGamePlaying);
+	}
 }
 }

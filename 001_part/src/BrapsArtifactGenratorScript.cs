@@ -106,6 +106,7 @@ public class BrapsArtifactGenratorScript : MonoBehaviour {
 			}
 			// The integer Random.Range excludes its maximum, so every child index can be picked.
 			artifactsTxf.GetChild(Random.Range(0,artifactsTxf.childCount)).gameObject.SetActive(true);
+			Show();
 			levelMgrTxf.SendMessage("GenerateArtifact",transform);
 			displayArtifact = true;
 		}    
