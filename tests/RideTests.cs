@@ -253,6 +253,25 @@ public class RideTests {
 	}
 
 	[Fact]
+	public void PlayAgainAfterGameOverRestartsFromTheStart() {
+		Host.Reset();
+		var s = RideScene.Build();
+		s.Play();
+		Host.RunFor(1.5f);
+		s.root.TriggerGameOver();
+		Host.Frames(2);
+		s.root.TriggerGamePlayAfterReset();
+		Host.RunFor(0.2f);
+		Assert.True(s.root.transform.position.z < 0.01f);
+		Assert.Equal(0, s.score.scoreVal);
+		Assert.False(s.status.isGamePlaying);
+		Host.RunFor(1.5f);
+		Assert.True(s.status.isGamePlaying);
+		Assert.Equal(BrapsThirdPersonRaceControllerRootScript.PLAYER_ROOT_STATE_PLAYING, s.root.PLAYER_ROOT_STATE);
+		Assert.True(s.root.transform.position.z > 50);
+	}
+
+	[Fact]
 	public void ArrowKeysAndTiltSteer() {
 		Host.Reset();
 		var s = RideScene.Build();
