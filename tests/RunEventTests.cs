@@ -282,5 +282,83 @@ public class RunEventTests {
 		Host.RunFor(2f);
 		Assert.False(s.status.isGamePlaying);
 	}
+
+	[Fact]
+	public void TheChaserFollowsBehindAndEndsTheRunWhenItReachesTheBike() {
+		Host.Reset();
+		var s = RideScene.Build();
+		var model = Go("enemy_model");
+		model.AddComponent<Animation>();
+		model.AddComponent<AudioSource>();
+		model.AddComponent<BrapsEnemyAnimationScript>().enemyModelTxf = model.transform;
+		var go = Go("chaser");
+		go.SetActive(false);
+		var chaser = go.AddComponent<BrapsEnemyChaserScript>();
+		chaser.playerTxf = s.root.transform;
+		chaser.enmeyModelTxf = model.transform;
+		go.SetActive(true);
+		s.root.notificationClients = s.root.notificationClients.Concat(new[] { go.transform }).ToArray();
+		var reach = Go("reach", model.transform).AddComponent<BrapsEnemyPlayerSensorScript>();
+		reach.enemyMgrTxf = go.transform;
+		reach.gameObject.AddComponent<MeshCollider>();
+		s.Play();
+		Host.RunFor(1f);
+		Assert.True(model.activeSelf);
+		Assert.True(model.animation.IsPlaying("FlyCycle"));
+		float behind = s.root.transform.position.z - model.transform.position.z;
+		Assert.True(behind >= 7 && behind <= 47.01f, "behind the bike: " + behind);
+
+		Host.Trigger("OnTriggerEnter", reach.collider, s.root.collider);
+		Host.RunFor(0.5f);
+		Assert.True(model.animation.IsPlaying("Attack"));
+		Assert.False(s.status.isGamePlaying);
+	}
+
+	[Fact]
+	public void LastStepsPlaceTheExitGateAndSwordFinaleAndFinishingCompletesTheLevel() {
+		Host.Reset();
+		var s = RideScene.Build("straight_01", "straight_01", "straight_01");
+		var end = Client<BrapsGameEndScript>(s, "game_end_area");
+		end.playerTxf = s.root.transform;
+		end.cameraTxf = s.camera;
+		s.camera.gameObject.AddComponent<DalroraSmoothCameraFollowScript>();
+		end.playerPositionTxf = Go("end_player_pos", end.transform).transform;
+		end.playerPositionTxf.position = new Vector3(500, 0, 500);
+		end.cameraPositionTxf = Go("end_camera_pos", end.transform).transform;
+		end.cameraPositionTxf.position = new Vector3(500, 5, 490);
+		end.swordTxf = Go("sword", end.transform).transform;
+		end.swordTxf.gameObject.AddComponent<SwordRotateScript>();
+		end.skyBoxMgrTxf = s.scenario.skyBoxMgrTxf;
+		var finish = Pickup("game_end", end.transform);
+		var gate = Go("exit_gate");
+		gate.AddComponent<BrapsGameExitGateScript>();
+		gate.SetActive(false);
+		s.scenario.gameExitGateTxf = gate.transform;
+		var windows = MenuTests.MakeWindowManager();
+		s.root.notificationClients = s.root.notificationClients.Concat(new[] { windows.transform }).ToArray();
+		s.Play();
+
+		s.root.TriggerGameLastSteps();
+		s.root.TriggerGameExitGate();
+		s.Enter(s.road.headRoadBlockTxf);
+		Host.RunFor(0.8f);
+		int shown = LayerMask.NameToLayer("Default"), hidden = LayerMask.NameToLayer("invisible");
+		Assert.Equal(shown, end.gameObject.layer);
+		Assert.Equal(hidden, end.swordTxf.gameObject.layer);
+		Assert.Equal("Skybox/Snow/Snow_Front", RenderSettings.skybox.GetTexture("_FrontTex").name);
+		Assert.True(gate.activeSelf);
+		var anchor = s.road.headRoadBlockTxf.GetComponent<RoadBasicBlock>().sceneGatePosTxf;
+		Assert.True(Vector3.Distance(anchor.position, gate.transform.position) < 0.01f, "exit gate on the new block");
+
+		s.root.TriggerGameExit();
+		Host.Frame();
+		Assert.True(Vector3.Distance(new Vector3(500, 0.4f, 500), s.root.transform.position) < 1, "player on the end spot");
+		Assert.Equal(end.cameraPositionTxf.position, s.camera.transform.position);
+		Host.Trigger("OnTriggerEnter", s.detector.collider, finish);
+		Host.RunFor(0.5f);
+		Assert.Equal(1, PlayerPrefs.GetInt("level_complete_1"));
+		Assert.True(windows.WindowArray[WINDOW_MGR.WINDOW_ID_GAME_LEVEL_COMPLETED].activeSelf);
+		Assert.Equal(shown, end.swordTxf.gameObject.layer);
+	}
 }
 }
