@@ -143,6 +143,8 @@ public class RunEventTests {
 		ride.player3DModelTxf = Go("model", s.root.transform).transform;
 		ride.cameraTxf = s.camera.transform;
 		s.camera.gameObject.AddComponent<DalroraSmoothCameraFollowScript>().playerTxf = s.root.transform;
+		var autoDrive = Client<BrapsTPSAutoDriveControllerScript>(s, "auto_drive");
+		autoDrive.shieldTxf = Go("revive_shield", s.root.transform).transform;
 		var sensor = FrontSensor(s);
 		s.Play();
 		s.Enter(s.startRoads[1].transform);
@@ -159,14 +161,14 @@ public class RunEventTests {
 		Host.RunFor(0.3f);
 		Vector3 pos = s.root.transform.position;
 		Assert.True(Mathf.Abs(pos.x - start0[1].position.x) < 0.01f && Mathf.Abs(pos.z - start0[1].position.z) < 0.01f, "back on the last marker");
-		Assert.True(Physics.GetIgnoreLayerCollision(8, 12));
+		Assert.True(Physics.GetIgnoreLayerCollision(8, 12) && autoDrive.shieldTxf.gameObject.activeSelf);
 		Host.RunFor(1f);
 		Assert.True(s.root.transform.position.z > start0[1].position.z + 5, "rides itself");
 		Host.Trigger("OnTriggerEnter", sensor, Rock(Go("rocks").transform).Find("center").collider);
 		Host.RunFor(3.5f);
 		Assert.True(s.status.isGamePlaying, "a hit while shielded does not end the run");
 		Assert.Equal(BrapsThirdPersonRaceControllerRootScript.PLAYER_ROOT_STATE_PLAYING, s.root.PLAYER_ROOT_STATE);
-		Assert.False(ride.autoPlay);
+		Assert.False(ride.autoPlay || autoDrive.shieldTxf.gameObject.activeSelf);
 		Assert.False(Physics.GetIgnoreLayerCollision(8, 12));
 		float y = s.root.transform.eulerAngles.y;
 		Host.SetAcceleration(new Vector3(0.5f, 0, 0));
