@@ -11,7 +11,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	public class UnityException : Exception { public UnityException(string message) : base(message) { } }
+	public class UnityException : Exception { }
 
 	public static class Time
 	{
@@ -32,7 +32,6 @@ namespace UnityEngine
 			to.WriteLine(line);
 		}
 		public static void Log(object message) { Write(Console.Out, message); }
-		public static void LogWarning(object message) { Write(Console.Out, message); }
 		public static void LogError(object message) { Write(Console.Error, message); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
@@ -62,12 +61,8 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { JsonElement e; return values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out int v) ? v : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
 		public static float GetFloat(string key, float defaultValue) { JsonElement e; return values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : defaultValue; }
-		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { JsonElement e; return values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defaultValue; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);
@@ -75,9 +70,9 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None = 0, Space = 32, A = 97, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
-	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
-	public enum iPhoneTouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+	public enum KeyCode { A = 97 }
+	public enum TouchPhase { Began = 0, Moved = 1 }
+	public enum iPhoneTouchPhase { Began = 0, Moved = 1 }
 	public struct Touch
 	{
 		public int fingerId;
@@ -100,11 +95,7 @@ namespace UnityEngine
 		internal static void Reset() { keys.Clear(); axes.Clear(); acceleration = Vector3.zero; touches = new Touch[0]; }
 		public static bool anyKey { get { return keys.Count > 0; } }
 		public static bool GetKey(string name) { return keys.Contains(name.ToLower()); }
-		public static bool GetKey(KeyCode key)
-		{
-			string name = key.ToString().ToLower();
-			return keys.Contains(name.EndsWith("arrow") ? name.Substring(0, name.Length - 5) : name);
-		}
+		public static bool GetKey(KeyCode key) { return keys.Contains(key.ToString().ToLower()); }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
 		public static void ResetInputAxes() { keys.Clear(); axes.Clear(); }
 		public static int touchCount { get { return touches.Length; } }
@@ -243,21 +234,18 @@ namespace UnityEngine
 	public class MeshCollider : Collider { }
 	public class CharacterController : Collider
 	{
-		public bool isGrounded { get { return true; } }
 		// Moves the transform; gravity and obstacles are not simulated.
 		public bool SimpleMove(Vector3 speed) { transform.position += new Vector3(speed.x, 0, speed.z) * Time.deltaTime; return true; }
-		public void Move(Vector3 motion) { transform.position += motion; }
 	}
 
 	public class Collision
 	{
 		public Collision(Collider other) { collider = other; }
 		public Collider collider { get; private set; }
-		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 	}
 
-	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+	public enum ForceMode { Force = 0, Impulse = 1 }
 	public class Rigidbody : Component
 	{
 		public bool isKinematic, useGravity = true;
@@ -267,8 +255,8 @@ namespace UnityEngine
 		public void AddForce(Vector3 force, ForceMode mode) { if (!isKinematic) velocity += force / mass; }
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-	public class AnimationClip : Object { public float length = 1f; }
+	public enum WrapMode { Once = 1, Loop = 2 }
+	public class AnimationClip : Object { }
 	public class AnimationState
 	{
 		public string name;
@@ -289,11 +277,9 @@ namespace UnityEngine
 				return s;
 			}
 		}
-		public bool isPlaying { get { return playing != null; } }
 		public bool IsPlaying(string name) { return playing != null && playing.name == name; }
 		public bool Play(string name) { playing = this[name]; playing.time = 0; return true; }
 		public void CrossFade(string name) { if (!IsPlaying(name)) Play(name); }
-		public void Stop() { playing = null; }
 		internal void Advance() { if (playing != null && enabled) playing.time += Time.deltaTime * playing.speed; }
 	}
 
@@ -303,7 +289,6 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) ? (int)v : 0; }
 	}
 
 	public class AudioClip : Object { }
@@ -311,13 +296,10 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public bool loop;
 		public readonly List<AudioClip> oneShots = new List<AudioClip>();
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip clip) { oneShots.Add(clip); }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { oneShots.Add(clip); }
 	}
 
 	public class Camera : Behaviour
@@ -373,7 +355,7 @@ namespace UnityEngine
 		public static bool fog;
 	}
 
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum TextureFormat { RGBA32 = 4 }
 	public class Texture : Object
 	{
 		public int width, height;
