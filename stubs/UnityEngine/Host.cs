@@ -19,7 +19,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string methodName;
 		internal bool done;
 		internal object waitFor;
 		internal float resumeAt;
@@ -34,7 +33,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<KeyValuePair<Object, float>> toDestroy = new List<KeyValuePair<Object, float>>();
-		class Invocation { public MonoBehaviour owner; public string method; public float at, repeat; }
+		class Invocation { public MonoBehaviour owner; public string method; public float at; }
 		static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly Dictionary<string, MethodInfo> calls = new Dictionary<string, MethodInfo>();
 
@@ -99,7 +98,7 @@ namespace UnityEngine
 			}
 			if (m == null) return;
 			object result = Guard(() => m.Invoke(b, null), b, method);
-			if (result is IEnumerator && b is MonoBehaviour) StartCoroutine((MonoBehaviour)b, (IEnumerator)result, method);
+			if (result is IEnumerator && b is MonoBehaviour) StartCoroutine((MonoBehaviour)b, (IEnumerator)result);
 		}
 
 		// An exception in a script is logged and the frame goes on, as in Unity.
@@ -250,17 +249,13 @@ namespace UnityEngine
 			return value;
 		}
 
-		internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat)
+		internal static void AddInvoke(MonoBehaviour owner, string method, float delay)
 		{
-			invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + delay, repeat = repeat });
+			invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + delay });
 		}
 		internal static void CancelInvoke(MonoBehaviour owner, string method)
 		{
-			invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-		}
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return invokes.Exists(i => i.owner == owner && (method == null || i.method == method));
+			invokes.RemoveAll(i => i.owner == owner && i.method == method);
 		}
 		static void RunInvokes()
 		{
@@ -268,27 +263,19 @@ namespace UnityEngine
 			{
 				if (i.at > Time.time + 1e-5f || !invokes.Contains(i)) continue;
 				if (i.owner.destroyed) { invokes.Remove(i); continue; }
-				if (i.repeat > 0) i.at += i.repeat; else invokes.Remove(i);
+				invokes.Remove(i);
 				MethodInfo m = Messages.Find(i.owner.GetType(), i.method, false);
 				if (m != null) Messages.Invoke(i.owner, m, null);
 				else Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
 			}
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine c = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+			Coroutine c = new Coroutine { owner = owner, routine = routine };
 			coroutines.Add(c);
 			Step(c);
 			return c;
-		}
-		internal static void StopCoroutines(MonoBehaviour owner, string methodName)
-		{
-			foreach (Coroutine c in coroutines.FindAll(r => r.owner == owner && (methodName == null || r.methodName == methodName))) { c.done = true; coroutines.Remove(c); }
-		}
-		internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine)
-		{
-			foreach (Coroutine c in coroutines.FindAll(r => r.owner == owner && r.routine == routine)) { c.done = true; coroutines.Remove(c); }
 		}
 		static void Step(Coroutine c)
 		{

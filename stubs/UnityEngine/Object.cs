@@ -6,9 +6,8 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, HideAndDontSave = 13 }
+	public enum HideFlags { HideAndDontSave = 13 }
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-	public enum Space { World = 0, Self = 1 }
 
 	public class Object
 	{
@@ -42,7 +41,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 		internal GameObject(string name, bool register)
 		{
@@ -84,21 +82,11 @@ namespace UnityEngine
 			foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components) if (!c.destroyed && c.GetType().Name == type) return c;
-			return null;
-		}
 		public T[] GetComponents<T>() where T : Component
 		{
 			List<T> list = new List<T>();
 			foreach (Component c in components) if (!c.destroyed && c is T) list.Add((T)c);
 			return list.ToArray();
-		}
-		public T GetComponentInChildren<T>() where T : Component
-		{
-			T[] all = GetComponentsInChildren<T>();
-			return all.Length > 0 ? all[0] : null;
 		}
 		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
@@ -114,8 +102,6 @@ namespace UnityEngine
 			foreach (Transform child in go.transform.children.ToArray()) Collect(child.gameObject, includeInactive, list);
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
-
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
@@ -124,21 +110,11 @@ namespace UnityEngine
 			Messages.Deliver(new List<GameObject> { this }, methodName, value, options);
 		}
 		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
 		{
 			List<GameObject> targets = new List<GameObject>();
 			foreach (Transform t in GetComponentsInChildren<Transform>()) targets.Add(t.gameObject);
-			Messages.Deliver(targets, methodName, value, options);
-		}
-		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			List<GameObject> targets = new List<GameObject>();
-			for (Transform t = transform; t != null; t = t.parent) targets.Add(t.gameObject);
 			Messages.Deliver(targets, methodName, value, options);
 		}
 
@@ -147,7 +123,6 @@ namespace UnityEngine
 			foreach (GameObject go in Host.objects.ToArray()) if (go.tag == tag && go.activeInHierarchy) return go;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return Host.objects.FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray();
@@ -163,7 +138,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 	}
 
 	public class Component : Object
@@ -176,11 +150,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
-		public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return go.GetComponentsInChildren<T>(includeInactive); }
 		public bool CompareTag(string t) { return go.tag == t; }
 
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
@@ -188,20 +158,13 @@ namespace UnityEngine
 		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
 		public void BroadcastMessage(string methodName) { go.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object value) { go.BroadcastMessage(methodName, value); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { go.BroadcastMessage(methodName, options); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { go.BroadcastMessage(methodName, value, options); }
-		public void SendMessageUpwards(string methodName) { go.SendMessageUpwards(methodName); }
-		public void SendMessageUpwards(string methodName, object value) { go.SendMessageUpwards(methodName, value); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { go.SendMessageUpwards(methodName, options); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { go.SendMessageUpwards(methodName, value, options); }
 
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public Collider collider { get { return go.collider; } }
 		public Renderer renderer { get { return go.renderer; } }
 		public Animation animation { get { return go.animation; } }
 		public AudioSource audio { get { return go.audio; } }
-		public Camera camera { get { return go.camera; } }
 	}
 
 	public class Behaviour : Component
@@ -224,24 +187,10 @@ namespace UnityEngine
 	{
 		public static void print(object message) { Debug.Log(message); }
 
-		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Host.CancelInvoke(this, null); }
+		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time); }
 		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Host.IsInvoking(this, methodName); }
-		public bool IsInvoking() { return Host.IsInvoking(this, null); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine, null); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			MethodInfo m = Messages.Find(GetType(), methodName, value != null);
-			object[] args = m.GetParameters().Length == 1 ? new object[] { value } : new object[0];
-			return Host.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
-		}
-		public void StopCoroutine(string methodName) { Host.StopCoroutines(this, methodName); }
-		public void StopCoroutine(IEnumerator routine) { Host.StopCoroutine(this, routine); }
-		public void StopAllCoroutines() { Host.StopCoroutines(this, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -269,11 +218,8 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Transform parent { get { return parentTxf; } set { SetParent(value, true); } }
-		public void SetParent(Transform newParent) { SetParent(newParent, true); }
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
 			Vector3 p = position, s = lossyScale;
@@ -306,8 +252,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string path) { return Find(path); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentTxf) if (t == p) return true; return false; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
@@ -319,16 +263,7 @@ namespace UnityEngine
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-		public void Translate(Vector3 t) { Translate(t, Space.Self); }
-		public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.Self ? TransformDirection(t) : t; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
-		public void Rotate(Vector3 euler, Space relativeTo)
-		{
-			if (relativeTo == Space.Self) localRot = localRot * Quaternion.Euler(euler);
-			else rotation = Quaternion.Euler(euler) * rotation;
-		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
+		public void Rotate(float x, float y, float z) { localRot = localRot * Quaternion.Euler(x, y, z); }
 		public void LookAt(Transform target) { if (target != null) LookAt(target.position); }
 		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
 	}
@@ -380,7 +315,7 @@ namespace UnityEngine
 			}
 			object result = Host.Guard(() => m.Invoke(c, args), c, m.Name);
 			IEnumerator routine = result as IEnumerator;
-			if (routine != null && c is MonoBehaviour) Host.StartCoroutine((MonoBehaviour)c, routine, m.Name);
+			if (routine != null && c is MonoBehaviour) Host.StartCoroutine((MonoBehaviour)c, routine);
 			return true;
 		}
 
