@@ -32,10 +32,6 @@ public class AssetManagerRunScript : MonoBehaviour {
 	public string PRICE_PRODUCT_ID_MOTO_THRILLZ_BIKE_03;
 	public string PRICE_PRODUCT_ID_MOTO_THRILLZ_BIKE_04;
 	
-	// Use this for initialization
-	void Start () {
-	}
-	
 	/// <summary>
 	/// Takes the price text of one product of the store's list; products with no price text here
 	/// are skipped.

@@ -17,10 +17,6 @@ public class AssetManagerScript : MonoBehaviour {
 	public static int STARS_FOR_AMMUNITION = 500;
 	public static int AMMUNITION_FROM_STARS = 50;
 	
-	// Use this for initialization
-	void Start () {
-	}
-	
 	public int GetStarCounts() {
 		return PlayerPrefs.GetInt(KEY_STARS, 0);
 	}

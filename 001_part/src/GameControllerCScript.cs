@@ -23,11 +23,6 @@ public class GameControllerCScript : MonoBehaviour {
 	private int enemiesKilled;
 	private float startTime;
 
-	// Use this for initialization
-	void Start () {
-
-	}
-
 	public string GetGameLevel() {
 		return gameLevel;
 	}

@@ -8,10 +8,6 @@ public class GameSystemScript : MonoBehaviour {
 	public Transform assetMgrTxf;
 	public Transform iapStoreMgrTxf;
 	
-	// Use this for initialization
-	void Start () {
-	}
-	
 	public Transform GetAssetMgrTxf() {
 		return assetMgrTxf;
 	}

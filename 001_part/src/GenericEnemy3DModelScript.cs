@@ -8,11 +8,6 @@ public class GenericEnemy3DModelScript : MonoBehaviour {
 	public Transform enemy3DModelTxf;
 	public Transform shootingPointTxf;
 
-	// Use this for initialization
-	void Start () {
-
-	}
-
 	public Transform Get3DModelTransfrom() {
 		return(enemy3DModelTxf);
 	}

@@ -7,10 +7,6 @@ public class IAP_WindowManagerScript : MonoBehaviour {
 	
 	public Transform storeKitMgrTxf;
 	
-	// Use this for initialization
-	void Start () {
-	}
-	
 	public Transform GetStoreKitMgr() {
 		return storeKitMgrTxf;
 	}

@@ -8,11 +8,6 @@ public class WayPointLayerControllerScript : MonoBehaviour {
 	public Transform[] wayPointArr;
 	private int index = 0;
 
-	// Use this for initialization
-	void Start () {
-
-	}
-
 	public int GetWayPointIndex() {
 		int currentIndex = index;
 		index = (index + 1) % wayPointArr.Length;

@@ -15,11 +15,6 @@ public class WindowManagerGame : MonoBehaviour {
 
 	public Transform[] popupWindowArr;
 
-	// Use this for initialization
-	void Start () {
-
-	}
-
 	public void ShowWindow(int popupID) {
 		Debug.Log("[WindowManagerGame] ShowWindow:" + popupID);
 		NGUITools.SetActive(popupWindowArr[popupID].gameObject, true);
