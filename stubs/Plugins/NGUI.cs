@@ -78,10 +78,7 @@ public class UIScrollView : MonoBehaviour
 {
 	public void ResetPosition() { }
 }
-public class UIInput : MonoBehaviour
-{
-	public string value = "";
-}
+public class UIInput : MonoBehaviour { }
 public class UICenterOnChild : MonoBehaviour
 {
 	public Action<GameObject> onCenter;

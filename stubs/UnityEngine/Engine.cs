@@ -307,7 +307,6 @@ namespace UnityEngine
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public int cullingMask = -1;
 		public float fieldOfView = 60f;
-		internal static void Reset() { }
 		public static Camera main
 		{
 			get

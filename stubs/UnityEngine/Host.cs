@@ -41,7 +41,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects.ToArray()) go.destroyed = true;
 			objects.Clear(); coroutines.Clear(); toDestroy.Clear(); invokes.Clear();
-			Time.Reset(); Input.Reset(); Screen.Reset(); LayerMask.Reset(); Physics.Reset(); Camera.Reset(); Random.Reset();
+			Time.Reset(); Input.Reset(); Screen.Reset(); LayerMask.Reset(); Physics.Reset(); Random.Reset();
 			RenderSettings.skybox = null; RenderSettings.fog = false;
 			levelRequested = -1;
 			log.Clear();
