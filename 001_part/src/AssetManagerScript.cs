@@ -2,20 +2,18 @@ using UnityEngine;
 
 /// <summary>
 /// The star store's assets, kept in PlayerPrefs: the stars ("STS_stars", which StarsManagerScript
-/// spends), the hearts (lives) and the ammunition bought with stars. On the object tagged asset_mgr.
+/// spends), the hearts (lives) and the bullets bought with stars. On the object tagged asset_mgr.
 /// </summary>
 public class AssetManagerScript : MonoBehaviour {
 	
 	public static string KEY_STARS = "STS_stars";
 	public static string KEY_HEARTS = "STS_hearts";
 	public static string KEY_BULLETS = "STS_bullets";
-	public static string KEY_AMMUNITION = "STS_ammunition_";
 	
 	// Stars for one refill, and what a refill gives
 	public static int STARS_FOR_BULLETS = 500;
 	public static int BULLETS_FROM_STARS = 500;
 	public static int STARS_FOR_AMMUNITION = 500;
-	public static int AMMUNITION_FROM_STARS = 50;
 	
 	public int GetStarCounts() {
 		return PlayerPrefs.GetInt(KEY_STARS, 0);
@@ -60,9 +58,7 @@ public class AssetManagerScript : MonoBehaviour {
 	}
 	
 	public void ConsumeHeart() {
-		if(GetHeartsCounts() > 0) {
-			AddCount(KEY_HEARTS, -1);
-		}
+		AddCount(KEY_HEARTS, -1);
 	}
 	
 	public bool CanGetBulletsFromStars() {
@@ -79,9 +75,8 @@ public class AssetManagerScript : MonoBehaviour {
 		return GetStarCounts() >= STARS_FOR_AMMUNITION;
 	}
 	
+	// The ammunition itself is the session's loadout, given again by the ammunition controller
 	public void GetAmmunitionsFromStars(int ammunitionType) {
-		if(StarsManagerScript.DecreaseStars(STARS_FOR_AMMUNITION)) {
-			AddCount(KEY_AMMUNITION + ammunitionType, AMMUNITION_FROM_STARS);
-		}
+		StarsManagerScript.DecreaseStars(STARS_FOR_AMMUNITION);
 	}
 }

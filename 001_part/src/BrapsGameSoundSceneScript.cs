@@ -12,7 +12,7 @@ public class BrapsGameSoundSceneScript : MonoBehaviour {
 		if(debug)
 			Debug.Log(name + " NotifyScenarioChangeGameSound():" + sceneId);
 		// The same scene keeps its music playing
-		if(sceneId >= sceneMusicArr.Length || audio.clip == sceneMusicArr[sceneId])
+		if(audio.clip == sceneMusicArr[sceneId])
 			return;
 		audio.clip = sceneMusicArr[sceneId];
 		audio.Play();

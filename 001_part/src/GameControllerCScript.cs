@@ -21,7 +21,6 @@ public class GameControllerCScript : MonoBehaviour {
 	private bool isGameOver;
 	private bool isPlayerAlive				= true;
 	private int enemiesKilled;
-	private float startTime;
 
 	public string GetGameLevel() {
 		return gameLevel;
@@ -104,7 +103,6 @@ public class GameControllerCScript : MonoBehaviour {
 	}
 
 	void StartTimer() {
-		startTime = Time.time;
-		Debug.Log("[GAME] Timer started at:" + startTime);
+		Debug.Log("[GAME] Timer started at:" + Time.time);
 	}
 }
