@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// On the object tagged exploder_mgr: blows up what a grenade hit. An enemy takes the grenade hit,
-/// anything else is blown away.
+/// On the object tagged exploder_mgr: what a grenade hit is told; an enemy takes the grenade hit
+/// (the grenade itself shows the blast and plays its sound).
 /// </summary>
 public class ExploderMgrScript : MonoBehaviour {
 
@@ -10,8 +10,6 @@ public class ExploderMgrScript : MonoBehaviour {
 		Debug.Log("[Exploder] Explode:" + target.name);
 		if(target.tag == "Enemy") {
 			target.transform.BroadcastMessage("InternalGrenedeHit");
-		} else {
-			target.SetActive(false);
 		}
 	}
 }
