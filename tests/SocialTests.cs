@@ -23,6 +23,7 @@ public class SocialTests
 		handles.TransformArr[BrapsTransformHandleMgrScript.TRANSFORM_ID_WINDOW_MGR] = wm.transform;
 		handles.TransformArr[BrapsTransformHandleMgrScript.TRANSFORM_ID_SOCIAL_MGR] = new GameObject("social").AddComponent<BrapsSocialSettingScript>().transform;
 		score = new GameObject("score").AddComponent<DalroraScoreMgrScript>();
+		score.scoreUIlabel = new GameObject("score_label").AddComponent<UILabel>();
 		handles.TransformArr[BrapsTransformHandleMgrScript.TRANSFORM_ID_SCORE] = score.transform;
 
 		var list = new GameObject("friends_list").AddComponent<GenericScrollListUpdaterScript>();

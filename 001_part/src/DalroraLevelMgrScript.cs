@@ -66,7 +66,6 @@ public class DalroraLevelMgrScript : MonoBehaviour {
 	}
 
 	void UpdateDistanceLabel() {
-		if(distanceUIlabel != null)
-			distanceUIlabel.text = ((int)distance).ToString();
+		distanceUIlabel.text = ((int)distance).ToString();
 	}
 }

@@ -34,7 +34,6 @@ public class DalroraScoreMgrScript : MonoBehaviour {
 	}
 
 	void UpdateScoreLabel() {
-		if(scoreUIlabel != null)
-			scoreUIlabel.text = scoreVal.ToString();
+		scoreUIlabel.text = scoreVal.ToString();
 	}
 }
