@@ -143,8 +143,12 @@ public class RunEventTests {
 		ride.player3DModelTxf = Go("model", s.root.transform).transform;
 		ride.cameraTxf = s.camera.transform;
 		s.camera.gameObject.AddComponent<DalroraSmoothCameraFollowScript>().playerTxf = s.root.transform;
-		var autoDrive = Client<BrapsTPSAutoDriveControllerScript>(s, "auto_drive");
+		var autoDriveGo = Go("auto_drive", null);
+		autoDriveGo.SetActive(false);
+		var autoDrive = autoDriveGo.AddComponent<BrapsTPSAutoDriveControllerScript>();
 		autoDrive.shieldTxf = Go("revive_shield", s.root.transform).transform;
+		autoDriveGo.SetActive(true);
+		s.root.notificationClients = s.root.notificationClients.Concat(new[] { autoDrive.transform }).ToArray();
 		var sensor = FrontSensor(s);
 		s.Play();
 		s.Enter(s.startRoads[1].transform);
