@@ -22,7 +22,7 @@ class RideScene {
 	public BrapsGameSoundSceneScript sound;
 	public Camera camera;
 
-	static GameObject Go(string name, Transform parent = null, string tag = null) {
+	internal static GameObject Go(string name, Transform parent = null, string tag = null) {
 		var go = new GameObject(name);
 		if (parent != null) go.transform.parent = parent;
 		if (tag != null) go.tag = tag;

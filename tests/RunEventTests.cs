@@ -1,17 +1,11 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Tests.RideScene;
 
 namespace Tests {
 
 public class RunEventTests {
-
-	static GameObject Go(string name, Transform parent = null, string tag = null) {
-		var go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent;
-		if (tag != null) go.tag = tag;
-		return go;
-	}
 
 	// The hub tells this object too of the run's events
 	static T Client<T>(RideScene s, string name, Transform parent = null) where T : Component {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Tests.RideScene;
 
 public class ShopTests
 {
@@ -11,14 +12,6 @@ public class ShopTests
 	GameSystemScript gameSystem;
 	Transform storeKit;
 	Transform shopItems;
-
-	static GameObject Go(string name, Transform parent = null, string tag = null)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		if (tag != null) go.tag = tag;
-		return go;
-	}
 
 	// The bike game's shop scene: the window manager with its windows, the asset manager, the store
 	// kit manager, the game system pointing at both, and the shop's items, whose prices the status
