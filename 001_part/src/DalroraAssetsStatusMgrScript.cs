@@ -10,12 +10,10 @@ public class DalroraAssetsStatusMgrScript : MonoBehaviour {
 	public static string PickupHeartsID = "PICKUP_HEARTS_ID";
 
 	public static void AddPickupCoinsCount(int count) {
-		PlayerPrefs.SetInt(PickupCoinsID, PlayerPrefs.GetInt(PickupCoinsID, 0) + count);
-		PlayerPrefs.Save();
+		AssetManagerScript.AddCount(PickupCoinsID, count);
 	}
 
 	public static void AddPickupHeartsCount(int count) {
-		PlayerPrefs.SetInt(PickupHeartsID, PlayerPrefs.GetInt(PickupHeartsID, 0) + count);
-		PlayerPrefs.Save();
+		AssetManagerScript.AddCount(PickupHeartsID, count);
 	}
 }
