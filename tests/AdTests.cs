@@ -29,7 +29,7 @@ public class AdTests
 		handles.TransformArr[BrapsTransformHandleMgrScript.TRANSFORM_ID_PLAYER_ROOT] = root.transform;
 		var wm = new GameObject("window_mgr").AddComponent<iWindowManagerScript>();
 		wm.transformMgrTxf = handles.transform;
-		windows = new GameObject[6];
+		windows = new GameObject[7];
 		for (int i = 0; i < windows.Length; i++)
 		{
 			windows[i] = new GameObject("window" + i);
@@ -96,6 +96,21 @@ public class AdTests
 		BillingService.MarkPaid(AssetManagerRunScript.PRODUCT_ID_PRO);
 		storeKit.SendMessage("BuyStoreItem", AssetManagerRunScript.PRODUCT_ID_PRO);
 		PlayFourRuns(run => Assert.Empty(AdsShown()));
+
+		// the play menu's No-Ads button, hidden at start, stays hidden after the shop and back
+		Transform playMenu = windows[WINDOW_MGR.WINDOW_ID_PLAY_MENU].transform;
+		var noAds = new GameObject("no_ads").AddComponent<BrapsNoAdsEnableDisableScript>();
+		noAds.adDisplayButton = new GameObject("no_ads_button").AddComponent<UIButton>();
+		noAds.transform.parent = noAds.adDisplayButton.transform.parent = playMenu;
+		iWindowManagerScript wm = saveMe.WindowManagerTxf.GetComponent<iWindowManagerScript>();
+		wm.Show(WINDOW_MGR.BUTTON_TYPE_GENERIC_HOME);
+		Host.Frame();
+		Assert.False(noAds.adDisplayButton.gameObject.activeSelf);
+		wm.Show(WINDOW_MGR.BUTTON_TYPE_PLAY_MENU_SHOP);
+		Assert.False(playMenu.gameObject.activeSelf);
+		wm.Show(WINDOW_MGR.BUTTON_TYPE_GENERIC_HOME);
+		Assert.True(playMenu.gameObject.activeSelf);
+		Assert.False(noAds.adDisplayButton.gameObject.activeSelf);
 	}
 
 	[Fact]

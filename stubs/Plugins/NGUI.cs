@@ -4,12 +4,15 @@ using UnityEngine;
 
 public static class NGUITools
 {
-	// Activates or deactivates the object and all of its children.
+	// Switching off turns off the object alone; switching on turns it on, and its children (by the same rule)
+	// only when none of them is on, so parts a script hid stay hidden.
 	public static void SetActive(GameObject go, bool state)
 	{
 		if (go == null) return;
-		foreach (Transform child in go.transform) SetActive(child.gameObject, state);
 		go.SetActive(state);
+		if (!state) return;
+		foreach (Transform child in go.transform) if (child.gameObject.activeSelf) return;
+		foreach (Transform child in go.transform) SetActive(child.gameObject, true);
 	}
 
 	public static AudioSource PlaySound(AudioClip clip, float volume, float pitch)
