@@ -79,7 +79,11 @@ public class MenuTests
 		Assert.True(toast.activeSelf);
 		Assert.Equal("Post Completed", toast.GetComponent<UILabel>().text);
 		Assert.True(windows[WINDOW_MGR.WINDOW_ID_PLAY_MENU].activeSelf);
-		Host.RunFor(3.5f);
+		Host.RunFor(2f);
+		wm.ShowToast("Facebook Posting...");
+		Host.RunFor(2.5f);
+		Assert.True(toast.activeSelf);
+		Host.RunFor(1f);
 		Assert.False(toast.activeSelf);
 	}
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The toast window: shows a short message, then hides itself a few seconds after each enable.
+/// The toast window: shows a short message, then hides itself a few seconds after each message.
 /// </summary>
 public class DalroraToastScript : MonoBehaviour {
 
@@ -12,10 +12,6 @@ public class DalroraToastScript : MonoBehaviour {
 	{
 		Debug.Log(name + " Toast:" + msg);
 		msgLabel.text = msg;
-	}
-
-	void OnEnable()
-	{
 		CancelInvoke("Hide");
 		Invoke("Hide", TIME_OUT_DUR);
 	}
