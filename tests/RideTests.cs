@@ -276,12 +276,18 @@ public class RideTests {
 		Host.Reset();
 		var s = RideScene.Build();
 		s.Play();
+		System.Func<float> leftTurn = () => (360 - s.root.transform.eulerAngles.y) % 360;
 		Host.SetKey("left", true);
 		Host.RunFor(0.3f);
-		Host.SetKey("left", false);
+		float firstHalf = leftTurn();
 		Host.RunFor(0.3f);
+		Host.SetKey("left", false);
+		float held = leftTurn();
+		Assert.True(firstHalf > 5 && Mathf.Abs(held - 2 * firstHalf) < 0.2f * firstHalf, "a held left key turns left steadily: " + firstHalf + ", " + held);
+		Host.RunFor(0.15f);
 		float y = s.root.transform.eulerAngles.y;
-		Assert.True(y > 180 && y < 355, "left key turns left: " + y);
+		Host.RunFor(0.3f);
+		Assert.Equal(y, s.root.transform.eulerAngles.y);
 
 		s.root.transform.eulerAngles = Vector3.zero;
 		Host.SetAcceleration(new Vector3(0.5f, 0, 0));

@@ -57,9 +57,12 @@ public class BrapsTPSRotateControllerScript : MonoBehaviour {
         factor += 1.0f;
     }
 
+    // A held key's steady turn (factor 1), which ends 0.1 s after the last call
     public void SetDirection(float dir)
     {
+        time = 0.0f;
         direction = dir;
+        factor = 1.0f;
     }
 	
 	// Update is called once per frame

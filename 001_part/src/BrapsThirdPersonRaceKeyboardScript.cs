@@ -52,11 +52,11 @@ public class BrapsThirdPersonRaceKeyboardScript : MonoBehaviour {
             if (Input.GetKey("left")) {
                 Debug.Log("Left Key");
                 angleDir = -1;
-                playerRotateControllerTxf.GetComponent<BrapsTPSRotateControllerScript>().Rotate(angleDir);
+                playerRotateControllerTxf.GetComponent<BrapsTPSRotateControllerScript>().SetDirection(angleDir);
             } else if (Input.GetKey("right")) {
                 Debug.Log("Right Key");
                 angleDir = 1;
-                playerRotateControllerTxf.GetComponent<BrapsTPSRotateControllerScript>().Rotate(angleDir);
+                playerRotateControllerTxf.GetComponent<BrapsTPSRotateControllerScript>().SetDirection(angleDir);
 
             } else {
                 angleDir = 0;
