@@ -1,3 +1,4 @@
+using System.Linq;
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -12,9 +13,8 @@ public class SocialTests
 	FacebookMgrScript fb;
 	FacebookWindowManagerScript fbWindow;
 	UIGrid grid;
-	DalroraScoreMgrScript score;
 
-	// The Facebook manager, its window, the friends list and the score, as the scene holds them.
+	// The Facebook manager, its window and the friends list, as the scene holds them.
 	void MakeScene()
 	{
 		var wm = MenuTests.MakeWindowManager();
@@ -22,9 +22,6 @@ public class SocialTests
 		handles.TransformArr = new Transform[14];
 		handles.TransformArr[BrapsTransformHandleMgrScript.TRANSFORM_ID_WINDOW_MGR] = wm.transform;
 		handles.TransformArr[BrapsTransformHandleMgrScript.TRANSFORM_ID_SOCIAL_MGR] = new GameObject("social").AddComponent<BrapsSocialSettingScript>().transform;
-		score = new GameObject("score").AddComponent<DalroraScoreMgrScript>();
-		score.scoreUIlabel = new GameObject("score_label").AddComponent<UILabel>();
-		handles.TransformArr[BrapsTransformHandleMgrScript.TRANSFORM_ID_SCORE] = score.transform;
 
 		var list = new GameObject("friends_list").AddComponent<GenericScrollListUpdaterScript>();
 		list.friendsScrollView = new GameObject("scroll").AddComponent<UIScrollView>();
@@ -66,26 +63,34 @@ public class SocialTests
 		FacebookAndroid.Reset();
 		FacebookAndroid.testUser = new FacebookMeResult { id = "10", name = "Ann" };
 		Facebook.graphAnswers["/app1/scores"] = Scores;
+		Facebook.graphAnswers["10/scores"] = Scores;
+		var ride = Tests.RideScene.Build("straight_01", "straight_01", "straight_01");
 		MakeScene();
+		fb.txfHandleMgrTxf.GetComponent<BrapsTransformHandleMgrScript>().TransformArr[BrapsTransformHandleMgrScript.TRANSFORM_ID_SCORE] = ride.score.transform;
+		ride.root.notificationClients = ride.root.notificationClients.Append(fb.transform).ToArray();
 
 		fb.NotifyFBRequests("login", "none");
 		Host.RunFor(4f);
 		Assert.True(fbWindow.logoutTxf.gameObject.activeSelf);
 		Assert.False(fbWindow.loginTxf.gameObject.activeSelf);
 
-		fb.FbGetMyUserID();
-		Host.Frames(5);
+		// a run: its start looks the player up and loads the friends, its end posts the score
+		ride.Play();
+		Host.RunFor(1f);
 		Assert.Equal(1, grid.transform.childCount);
 		var row = grid.transform.GetChild(0).GetComponent<DalroraFriendProfileInfoScript>();
 		Assert.Equal("Bob", row.nameLabel.text);
 		Assert.Equal("70", row.scoreLabel.text);
+		ride.root.TriggerGameOver();
+		Host.Frames(2);
+		Assert.True(ride.score.scoreVal > 0);
+		Assert.Contains("Facebook: score posted " + ride.score.scoreVal, Host.log);
 
-		Facebook.graphAnswers["10/scores"] = Scores;
-		fb.FbGetScore("10");
-		Assert.Equal(50, score.myFbScore);
-		score.scoreVal = 120;
-		fb.EndGame();
-		Assert.Contains("Facebook: score posted 120", Host.log);
+		// the next run reads the player's own score
+		ride.root.TriggerGameReset();
+		Host.Frames(3);
+		ride.root.TriggerGamePlay();
+		Assert.Equal(50, ride.score.myFbScore);
 
 		fb.NotifyFBRequests("logout", "none");
 		Host.RunFor(1f);

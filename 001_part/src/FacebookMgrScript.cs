@@ -442,7 +442,8 @@ public class FacebookMgrScript : MonoBehaviour
 	
 	public void PlayGame()
 	{
-		
+		// Each run polls for the player's id (its lookup loads the friends' scores), then reads the player's own score
+		FbGetScore(FbGetMyUserID());
 	}
 	
 	public void EndGame()
