@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -81,7 +82,7 @@ class RideScene {
 		bikeGo.SetActive(false);
 		var bike = bikeGo.AddComponent<DalroraBikeAnimatorScript>();
 		bike.bikeModelTxf = Go("bike_model", bikeGo.transform).transform;
-		bike.bikeModelTxf.gameObject.AddComponent<MeshCollider>();
+		Go("wheel", bike.bikeModelTxf).AddComponent<MeshCollider>();
 		bikeGo.SetActive(true);
 		models.bikeModelsArr = new Transform[] { bikeGo.transform };
 		models.currentBikeTxf = bikeGo.transform;
@@ -218,6 +219,9 @@ public class RideTests {
 	public void PlayRideEndResetAndRideAgain() {
 		Host.Reset();
 		var s = RideScene.Build("straight_01", "straight_01", "straight_01", "straight_01");
+		// The rider and bike hear the run's events too
+		var models = s.root.dalroraPlayerModelMgrTxf;
+		s.root.notificationClients = s.root.notificationClients.Append(models).ToArray();
 		s.Play();
 		Assert.True(s.status.isGamePlaying && s.engine.isPlaying && s.rotator.isPlaying);
 		Host.RunFor(1.5f);
@@ -234,6 +238,8 @@ public class RideTests {
 		s.root.TriggerGameOver();
 		Host.Frames(2);
 		Assert.False(s.status.isGamePlaying);
+		var wheel = models.GetComponent<DalroraPlayerModelsMgrScript>().currentBikeTxf.Find("bike_model/wheel").collider;
+		Assert.True(wheel.enabled);
 		float z = s.root.transform.position.z;
 		int score = s.score.scoreVal;
 		Host.RunFor(1.5f);
@@ -250,6 +256,8 @@ public class RideTests {
 		Host.RunFor(1.5f);
 		Assert.True(s.status.isGamePlaying);
 		Assert.True(s.root.transform.position.z > 100);
+		Assert.False(wheel.enabled);
+		Assert.DoesNotContain(Host.log, l => l.Contains("Exception"));
 	}
 
 	[Fact]

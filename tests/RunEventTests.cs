@@ -107,6 +107,26 @@ public class RunEventTests {
 	}
 
 	[Fact]
+	public void ASecondContactDuringACrashDoesNotEndTheNextRun() {
+		Host.Reset();
+		var s = RideScene.Build("straight_01", "straight_01", "straight_01", "straight_01");
+		var sensor = FrontSensor(s);
+		var rock = Rock(Go("rocks").transform).Find("center").collider;
+		s.Play();
+		Host.RunFor(0.5f);
+		Host.Trigger("OnTriggerEnter", sensor, rock);
+		Host.Frame();
+		Host.Trigger("OnTriggerEnter", sensor, rock);
+		Host.RunFor(2f);
+		Assert.False(s.status.isGamePlaying);
+		s.root.TriggerGameReset();
+		Host.Frames(3);
+		s.root.TriggerGamePlay();
+		Host.RunFor(2f);
+		Assert.True(s.status.isGamePlaying);
+	}
+
+	[Fact]
 	public void FallingOffTheTrackEndsTheRun() {
 		Host.Reset();
 		var s = RideScene.Build();

@@ -191,6 +191,21 @@ public class ShooterTests
 	}
 
 	[Fact]
+	public void CrosshairAimsPastTheLayersItLeavesOut()
+	{
+		ShooterScene s = new ShooterScene();
+		GameObject reticleGo = ShooterScene.Go("reticle", "Untagged", null, new Vector3(0, 50, 0));
+		reticleGo.AddComponent<MeshRenderer>();
+		ArrowReticleScript reticle = reticleGo.AddComponent<ArrowReticleScript>();
+		reticle.crossHairArr = new Texture2D[3];
+		reticle.ammunitionControllerScript = s.ammo;
+		ShooterScene.Go("leaves", "Untagged", null, new Vector3(0, 50, 5)).AddComponent<Collider>().gameObject.layer = 8;
+		ShooterScene.Go("rock", "Untagged", null, new Vector3(0, 50, 20)).AddComponent<Collider>();
+		Host.Frame();
+		Assert.Equal(19.5f, (float)typeof(ArrowReticleScript).GetField("hitDistance", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(reticle), 3);
+	}
+
+	[Fact]
 	public void GrenadeIsThrownAndExplodesOnEnemy()
 	{
 		ShooterScene s = new ShooterScene();

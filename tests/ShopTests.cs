@@ -159,6 +159,10 @@ public class ShopTests
 		adDisplay.adDisplayButton = Go("ad_button").AddComponent<UIButton>();
 		Host.Frame();
 		Assert.False(adDisplay.adDisplayButton.gameObject.activeSelf);
+		// A Pro price item shown for the first time shows Pro as owned
+		Dalrora_IAP_Items_Price_Update_Script proPrice = PriceItem("iap_item_pro");
+		Assert.False(proPrice.buyButtonTxf.gameObject.activeSelf);
+		Assert.True(proPrice.purchasedLabelTxf.gameObject.activeSelf);
 	}
 
 	[Fact]

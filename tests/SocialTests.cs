@@ -100,6 +100,22 @@ public class SocialTests
 	}
 
 	[Fact]
+	public void AFriendsListUpdatedWhileItIsBuiltIsBuiltAgainFromTheNewList()
+	{
+		Host.Reset();
+		FacebookAndroid.Reset();
+		MakeScene();
+		var list = fb.txfHandleMgrTxf.GetComponent<BrapsTransformHandleMgrScript>().TransformArr[BrapsTransformHandleMgrScript.TRANSFORM_ID_FB_FRIENDS_UI_SCROLL].GetComponent<GenericScrollListUpdaterScript>();
+		System.Func<string[], System.Collections.Generic.List<FacebookMgrScript.PlayerProfileStructType>> friends = names =>
+			names.Select(n => new FacebookMgrScript.PlayerProfileStructType { playerName = n }).ToList();
+		list.UpdateList(friends(new[] { "Ann", "Bob", "Cy" }));
+		Host.Frames(5);
+		list.UpdateList(friends(new[] { "Dee", "Eve" }));
+		Host.Frames(8);
+		Assert.Equal(new[] { "Dee", "Eve" }, grid.transform.Cast<Transform>().Select(t => t.GetComponent<DalroraFriendProfileInfoScript>().nameLabel.text));
+	}
+
+	[Fact]
 	public void LoginWithoutUserFails()
 	{
 		Host.Reset();

@@ -85,7 +85,7 @@ public class ArrowReticleScript : MonoBehaviour {
 
         Debug.DrawRay(transform.position, direction * MAX_RAYCAST_LENGTH, Color.yellow);
 
-        if (Physics.Raycast(transform.position, direction, out hit, MAX_RAYCAST_LENGTH))
+        if (Physics.Raycast(transform.position, direction, out hit, MAX_RAYCAST_LENGTH, layermask))
         {
             Debug.DrawRay(transform.position, direction * MAX_RAYCAST_LENGTH, Color.blue);
             aimPoint = hit.point;

@@ -237,6 +237,7 @@ public class BrapsThirdPersonMainControllerScript : MonoBehaviour {
         isPlayGame = true;
         isGameOver = false;
         isGameReset = false;
+        hitFront = false;
     }
 
     public void EndGame()

@@ -73,11 +73,11 @@ public class DalroraBikeAnimatorScript : MonoBehaviour {
             this.directPlayAfterReset = false;
             return;
         }
-        bikeModelTxf.GetComponent<MeshCollider>().enabled = false;
+        EnableColliders(false);
     }
 
     public void PlayGame() {
-        bikeModelTxf.GetComponent<MeshCollider>().enabled = false;
+        EnableColliders(false);
 
     }
 

@@ -602,6 +602,7 @@ public class GenericEnemyControllerAiScript : MonoBehaviour {
                         soundControllerTxf.SendMessage("AudioPlayRoar");
                         genericEnemyAnimatorScript.PlayAnimation("roar");
                         JoinAttack = false;
+                        followPlayer = false;
                     }
 
                     break;
@@ -695,7 +696,7 @@ public class GenericEnemyControllerAiScript : MonoBehaviour {
                     {
                         Debug.Log("[ENEMY] STATE ATTACK READY: Player Distance-" + playerDistance + " Attack Time:" + attackTime);
                     }
-                    if (weaponType == WEAPON.MISSILE || weaponType == WEAPON.ENERGY) {
+                    if ((weaponType == WEAPON.MISSILE || weaponType == WEAPON.ENERGY) && attackTime == 0) {
                         additionAttackDelay = Random.Range(2, 4);
                     }
                     if (!isArcherAlive)
@@ -714,8 +715,8 @@ public class GenericEnemyControllerAiScript : MonoBehaviour {
                             genericEnemyAnimatorScript.PlayAnimation("attack_ready");
                         }
                         // The ready phase lasts 0.4 seconds plus the random delay, for example 0.4
-                        // + 2 = 2.4 seconds for a missile enemy; the delay is rerolled every frame
-                        // in this state.
+                        // + 2 = 2.4 seconds for a missile enemy; the delay is rolled as the phase
+                        // starts.
                         if (attackTime >= ATTACK_READY_DUR + additionAttackDelay)
                         {
                             ENEMY_STATE = ENEMY_STATE_ATTACK;

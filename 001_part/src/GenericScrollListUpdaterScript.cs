@@ -52,8 +52,8 @@ public class GenericScrollListUpdaterScript : MonoBehaviour {
 		 break;
 		 
 		case STATE_UPDATED:
-		  // Flag is cleared only now, so an UpdateList call made mid-build starts a new rebuild
-		  // after this one ends.
+		  // Flag is cleared only now; an UpdateList call made mid-build has already sent the list
+		  // back to INIT, so the rebuild starts over from the deletion.
 		  startListUpdate = false;
 		  STATE = STATE_INIT;
 		break;
@@ -83,6 +83,7 @@ public class GenericScrollListUpdaterScript : MonoBehaviour {
         //Set Stage to update
         myList = mList;
         index = 0;
+        STATE = STATE_INIT;
 	}
 	
 	// The Facebook manager tells that its friends list is filled
