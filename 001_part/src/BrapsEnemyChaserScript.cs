@@ -159,8 +159,8 @@ public class BrapsEnemyChaserScript : MonoBehaviour {
 						
 						
 						
-						// The offset is clamped between -25 and 15, so the model sits between 47
-						// and 7 units behind the player.
+						// The offset is clamped between the Z limits (-25 and 15 by default), so the
+						// model sits between 47 and 7 units behind the player.
 						myZposition += diffSpeed;
 						
 						if(myZposition<=minZ_PosLimit){
@@ -168,7 +168,7 @@ public class BrapsEnemyChaserScript : MonoBehaviour {
 						}
 						
 						if(myZposition>maxZ_posLimit){
-							myZposition = 15f;
+							myZposition = maxZ_posLimit;
 						}
 						
 						if(!isAttacking){

@@ -367,6 +367,7 @@ public class DalroraAutoRideRoadMarkerSensorsScript : MonoBehaviour {
             // unwind before the player gets control.
             if (shieldReleasing) {
                 currentTime = 0.0f;
+                gCurrentTiltZ = player3DModelTxf.localEulerAngles.z;
                 MY_STATE = STATE_PLAYER_WAIT;
                 giveControlToPlayer = false;
             }
@@ -376,8 +377,8 @@ public class DalroraAutoRideRoadMarkerSensorsScript : MonoBehaviour {
             if (debug) {
                 Debug.Log("STATE_PLAYER_WAIT");
             }
-            ActionAutoPlayEnding();
             ApplyRoadPositionMarkerTiltZ(this.currentRoadPositionMarkTxf);
+            ActionAutoPlayEnding();
             // The 1 s wait outlasts the 0.45 s unwinding, so the model is upright when manual mode
             // is switched on.
             if (this.currentTime > 1.0f) {

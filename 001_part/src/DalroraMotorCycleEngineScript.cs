@@ -304,7 +304,7 @@ public class DalroraMotorCycleEngineScript : MonoBehaviour
             if (isGameEnding)
             {
                 playerCC.SimpleMove(playerRootTxf.forward.normalized * minMotoCycleSpeed);
-                myDalroraPlayerModelsMgrScript.RotateWheels(avgMotoCycleSpeed*0.7f);
+                myDalroraPlayerModelsMgrScript.RotateWheels((avgMotoCycleSpeed*0.7f * 20.0f) * Time.deltaTime);
             }
             else
             {

@@ -161,6 +161,7 @@ public class DalroraPlayerAnimatorScript : MonoBehaviour
     public void ResetPlayer()
     {
         isPlaying = false;
+        enableRagDoll = false;
         myAnim = transform.GetComponent<Animator>();
         myAnim.enabled = true;
         transform.GetComponent<DalroraRagDollMgrScript>().DisableRagDoll();

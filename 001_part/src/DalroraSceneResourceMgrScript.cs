@@ -138,9 +138,8 @@ public class DalroraSceneResourceMgrScript : MonoBehaviour {
 						
 						if (resourcePoolTxf.childCount > 0)
 						{
-							// The upper bound is exclusive, so the last pooled child is never
-							// picked; with one child the index is always 0.
-							int resIndex = Random.Range(0, resourcePoolTxf.childCount - 1);
+							// The upper bound is exclusive, so every pooled child can be picked.
+							int resIndex = Random.Range(0, resourcePoolTxf.childCount);
 							resourceBlockTxf = resourcePoolTxf.GetChild(resIndex);
 						}
 						
@@ -248,7 +247,7 @@ public class DalroraSceneResourceMgrScript : MonoBehaviour {
 						
 							if (resourcePoolTxf.childCount > 0)
 							{
-								int resIndex = Random.Range(0, resourcePoolTxf.childCount - 1);
+								int resIndex = Random.Range(0, resourcePoolTxf.childCount);
 								resourceBlockTxf = resourcePoolTxf.GetChild(resIndex);
 							}
 						
@@ -385,13 +384,13 @@ public class DalroraSceneResourceMgrScript : MonoBehaviour {
     
 
 	/// <summary>
-	/// Applies the "invisible" layer to the object and every descendant; GetComponentsInChildren
-	/// includes inactive children here only because the root was just activated.
+	/// Applies the "invisible" layer to the object and every descendant, inactive ones included, as
+	/// the block is still inactive here.
 	/// </summary>
 	private void MakeResourceInvisible(Transform txf)
 	{
 		txf.gameObject.layer = LayerMask.NameToLayer("invisible");
-		Transform[] allChildren = txf.gameObject.GetComponentsInChildren<Transform>();
+		Transform[] allChildren = txf.gameObject.GetComponentsInChildren<Transform>(true);
 		foreach (Transform child in allChildren)
 		{
 			child.gameObject.layer = txf.gameObject.layer;

@@ -637,8 +637,9 @@ public class FacebookMgrScript : MonoBehaviour
 		Texture2D toPostImage = ScaleTexture( screenShootTxt2D, (Screen.width/2), (Screen.height/2) );
 		
 		m_imageBytes = (byte[])toPostImage.EncodeToPNG();
-		// Only the full-size intermediate is destroyed; the scaled texture is kept.
+		// Both textures are destroyed once the bytes are encoded.
 		UnityEngine.Object.Destroy(screenShootTxt2D);
+		UnityEngine.Object.Destroy(toPostImage);
 
 		Debug.Log("Resized Image size is:"+m_imageBytes.Length);
 		

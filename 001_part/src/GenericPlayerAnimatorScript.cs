@@ -36,15 +36,15 @@ public class GenericPlayerAnimatorScript : MonoBehaviour {
 		modelScript=(GenericPlayer3DControlScript)Player3DModelController.GetComponent(typeof(GenericPlayer3DControlScript));
 		PlayerModelTransform=modelScript.Get3DModelTransfrom();
 		
-		// Every clip loops, including hit and die; ANIM_WALK_SHOOT gets no wrap mode here. A clip
-		// left unassigned throws here.
+		// Every clip loops but hit and die, which play once; ANIM_WALK_SHOOT gets no wrap mode here.
+		// A clip left unassigned throws here.
 		PlayerModelTransform.animation[ANIM_IDLE.name].wrapMode = WrapMode.Loop;			
 		PlayerModelTransform.animation[ANIM_WALK.name].wrapMode = WrapMode.Loop;
 		PlayerModelTransform.animation[ANIM_RUN.name].wrapMode = WrapMode.Loop;
 		PlayerModelTransform.animation[ANIM_ATTACK_READY.name].wrapMode = WrapMode.Loop;
 		PlayerModelTransform.animation[ANIM_ATTACK.name].wrapMode = WrapMode.Loop;
-		PlayerModelTransform.animation[ANIM_HIT.name].wrapMode = WrapMode.Loop;
-		PlayerModelTransform.animation[ANIM_DIE.name].wrapMode = WrapMode.Loop;
+		PlayerModelTransform.animation[ANIM_HIT.name].wrapMode = WrapMode.Once;
+		PlayerModelTransform.animation[ANIM_DIE.name].wrapMode = WrapMode.Once;
 		PlayerModelTransform.animation[ANIM_ROAR.name].wrapMode = WrapMode.Loop;
 		PlayerModelTransform.animation[ANIM_WALK_LEFT.name].wrapMode = WrapMode.Loop;
 		PlayerModelTransform.animation[ANIM_WALK_RIGHT.name].wrapMode = WrapMode.Loop;

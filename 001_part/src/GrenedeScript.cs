@@ -46,8 +46,10 @@ public class GrenedeScript : MonoBehaviour {
 
 		if(other.transform.tag == "player_second") return;
 		if(other.transform.tag == "player_main") return;
+		if(isExploded) return;
 
-		// Disabled first so a second overlap in the same step cannot explode it again.
+		// Marked exploded first so a second overlap in the same step cannot explode it again.
+		isExploded = true;
 		this.transform.collider.enabled = false; // 한번듦 
 		Instantiate(GrenedeExplosion, this.transform.position, Quaternion.identity); // PS
 		PlaySound();

@@ -107,6 +107,7 @@ public class RoadGenerator : MonoBehaviour
                 else if (finishGame)
                 {
                     finishGame = false;
+                    playing = false;
                     ROAD_GEN_STATE = ROAD_GEN_STATE_IDLE;
                 }
                 else if (revivePlayer)
