@@ -117,12 +117,12 @@ public class ArrowReticleScript : MonoBehaviour {
 			pos = myCamera.WorldToScreenPoint(aimPoint);
             // WorldToScreenPoint counts y from the bottom and GUI from the top, so y is flipped.
             pos.y = Screen.height - pos.y;
-            float gazeSfae = 64.0f;
-            gazeSfae += 48.0f * scale;
+            float reticleSize = 64.0f;
+            reticleSize += 48.0f * scale;
             
             // The rectangle is centred on the aim point by offsetting half its size in each
             // direction.
-            texPosition = new Rect(pos.x - (gazeSfae/2), pos.y - (gazeSfae/2), gazeSfae, gazeSfae);
+            texPosition = new Rect(pos.x - (reticleSize/2), pos.y - (reticleSize/2), reticleSize, reticleSize);
  			GUI.DrawTexture(texPosition , currentMark);
 		}
    }

@@ -92,27 +92,27 @@ public class BrapsGameEndScript : MonoBehaviour {
 	/// "invisible".
 	/// </summary>
 	private void EnableSword(bool flag) {
-		string tag = "invisible";
+		string layerName = "invisible";
 		if(flag ==true) {
-			tag = "Default";
+			layerName = "Default";
 		}
 		Transform[] arr = swordTxf.GetComponentsInChildren<Transform>();
 		
-		swordTxf.gameObject.layer = LayerMask.NameToLayer(tag);
+		swordTxf.gameObject.layer = LayerMask.NameToLayer(layerName);
 		for(int i=0; i<arr.Length; i++) {
-			arr[i].gameObject.layer =LayerMask.NameToLayer(tag);
+			arr[i].gameObject.layer =LayerMask.NameToLayer(layerName);
 		}
 	}
 	
 	private void EnableEndPointScenario(bool flag) {
-		string tag = "invisible";
+		string layerName = "invisible";
 		if(flag ==true) {
-			tag = "Default";
+			layerName = "Default";
 		}
 		Transform[] arr = gameObject.GetComponentsInChildren<Transform>();
 		
 		  for(int i =0; i<arr.Length; i++) {
-			  arr[i].gameObject.layer = LayerMask.NameToLayer(tag);
+			  arr[i].gameObject.layer = LayerMask.NameToLayer(layerName);
 		  }
 		 // The sword is always hidden here, even when the scene is shown, so it appears only later
 		 // in STATE_IN_PROG.

@@ -12,9 +12,9 @@ public class BrapsSocialLoginLogoutScript : MonoBehaviour
 	
 	}
 	
-    public void SetMsg(string t)
+    public void SetMsg(string msg)
     {
-        Debug.Log("Social In-Progress Window Setting Message:" + t);
-        msgLabel.text=t;
+        Debug.Log("Social In-Progress Window Setting Message:" + msg);
+        msgLabel.text=msg;
     }
 }
