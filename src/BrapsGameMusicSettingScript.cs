@@ -76,8 +76,7 @@ public class BrapsGameMusicSettingScript : MonoBehaviour {
 	public static float GetValue(string id)
 	{
 		// -1 is the "not set" marker checked by UpdateSetting; real volumes are 0 to 1.
-		float ret = PlayerPrefs.GetFloat(id, -1.0f);
-		return ret;
+		return PlayerPrefs.GetFloat(id, -1.0f);
 	}
 	
 	public static float GetBikeSoundVolume()

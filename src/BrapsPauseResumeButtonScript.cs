@@ -32,7 +32,6 @@ public class BrapsPauseResumeButtonScript : MonoBehaviour
     }
     void OnClick()
     {
-        bool isPause = false;
         if (canPlay && trigger == Trigger.OnClick)
         {
             NGUITools.PlaySound(audioClip, volume, pitch);
