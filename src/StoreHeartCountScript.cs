@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class StoreHeartCountScript : MonoBehaviour {
 	
-	private UILabel val;
+	private UILabel heartCountLabel;
 	
 	Transform assetMgrTxf ;
 	
@@ -17,7 +17,7 @@ public class StoreHeartCountScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		val = (UILabel)transform.GetComponent(typeof (UILabel));
+		heartCountLabel = (UILabel)transform.GetComponent(typeof (UILabel));
 		// Throws in Start if no object is tagged "asset_mgr".
 		GameObject goAssetMgr = GameObject.FindGameObjectWithTag("asset_mgr");
 		assetMgrTxf = goAssetMgr.transform;
@@ -27,14 +27,14 @@ public class StoreHeartCountScript : MonoBehaviour {
 		
 		hearts = assetMgrScript.GetHeartsCounts();
 		
-		val.text = hearts.ToString("000");
+		heartCountLabel.text = hearts.ToString("000");
 		
 	}
 	
 	void UpdateCount()
 	{
 		hearts  = assetMgrScript.GetHeartsCounts();
-		val.text = hearts.ToString("000"); 
+		heartCountLabel.text = hearts.ToString("000"); 
 		
 	}
 	

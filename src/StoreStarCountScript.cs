@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class StoreStarCountScript : MonoBehaviour {
 	
-	private UILabel val;
+	private UILabel starCountLabel;
 	
 	Transform assetMgrTxf ;
 	
@@ -17,7 +17,7 @@ public class StoreStarCountScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		val = (UILabel)transform.GetComponent(typeof (UILabel));
+		starCountLabel = (UILabel)transform.GetComponent(typeof (UILabel));
 		// Throws in Start if no object is tagged "asset_mgr".
 		GameObject goAssetMgr = GameObject.FindGameObjectWithTag("asset_mgr");
 		assetMgrTxf = goAssetMgr.transform;
@@ -28,7 +28,7 @@ public class StoreStarCountScript : MonoBehaviour {
 		
 		
 		stars = assetMgrScript.GetStarCounts();
-		val.text = stars.ToString("0000000");
+		starCountLabel.text = stars.ToString("0000000");
 		
 	}
 	
@@ -46,7 +46,7 @@ public class StoreStarCountScript : MonoBehaviour {
 		{
 			updateStats =0;
 			stars = assetMgrScript.GetStarCounts();
-			val.text = stars.ToString("0000000"); 
+			starCountLabel.text = stars.ToString("0000000"); 
 		}
 		updateStats+= Time.deltaTime;
 		

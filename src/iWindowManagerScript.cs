@@ -586,7 +586,7 @@ public class iWindowManagerScript : MonoBehaviour
 		}
 		
 		
-		int WINDOW_ID_TO_SHOW = 0;
+		int WINDOW_ID_TO_HIDE = 0;
 		bool HideCurrent = false;
 		
 		if(null == playerTxf)
@@ -596,11 +596,11 @@ public class iWindowManagerScript : MonoBehaviour
 		
 		if(ButtonID == WINDOW_MGR.BUTTON_TYPE_GENERIC_LEVEL_LOCK_POPUP)
 		{
-			WINDOW_ID_TO_SHOW = WINDOW_MGR.WINDOW_ID_UNLOCK_POPUP;	
+			WINDOW_ID_TO_HIDE = WINDOW_MGR.WINDOW_ID_UNLOCK_POPUP;	
 		}
 		
-		WindowArray[WINDOW_ID_TO_SHOW].GetComponent<WindowScript>().Hide();
-		if(WindowArray[WINDOW_ID_TO_SHOW].GetComponent<WindowScript>().WINDOW_TYPE == WINDOW_MGR.WINDOW_TYPE_NORMAL)
+		WindowArray[WINDOW_ID_TO_HIDE].GetComponent<WindowScript>().Hide();
+		if(WindowArray[WINDOW_ID_TO_HIDE].GetComponent<WindowScript>().WINDOW_TYPE == WINDOW_MGR.WINDOW_TYPE_NORMAL)
 		{
 			// For a normal window, the back target becomes current, but nothing is shown here.
 			currentWindowGO = lastWindowGO;
