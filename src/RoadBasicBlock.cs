@@ -24,8 +24,6 @@ public class RoadBasicBlock : MonoBehaviour
 
     void Start()
     {
-        Vector3 pos = transform.position;
-        pos.Set(transform.position.x, transform.position.y, 0);
         // Only pooled blocks start hidden with coins off; the start road stays visible so the
         // rider has road at launch.
         if (transform.tag != "start_road")// set the start road tag in this name

@@ -141,7 +141,6 @@ public class ShootControllerScript : MonoBehaviour {
 			if (ammoID == AmmunitionControllerScript.GRENEDE_ID) {
 
 				GameObject grenede			= (GameObject)Instantiate(GrenedePreFab, GrenedeOrginPositionTxf.position, GrenedeOrginPositionTxf.rotation);
-				CharacterController playerCC	= (CharacterController)transform.root.GetComponent(typeof(CharacterController));
 				
 				Collider			col		= grenede.collider;
 				// The grenade must collide physically, not as a trigger, to bounce off surfaces.

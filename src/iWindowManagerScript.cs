@@ -235,7 +235,6 @@ public class iWindowManagerScript : MonoBehaviour
 		
 		// Default for any unmatched code, including the IAP notify OK button.
 		int WINDOW_ID_TO_SHOW = WINDOW_MGR.WINDOW_ID_PLAY_MENU;
-		bool HideCurrent = false;
 		
 		if(null == playerTxf)
 		{
@@ -587,7 +586,6 @@ public class iWindowManagerScript : MonoBehaviour
 		
 		
 		int WINDOW_ID_TO_HIDE = 0;
-		bool HideCurrent = false;
 		
 		if(null == playerTxf)
 		{
