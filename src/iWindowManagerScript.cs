@@ -585,7 +585,7 @@ public class iWindowManagerScript : MonoBehaviour
 		}
 		
 		
-		int WINDOW_ID_TO_HIDE = 0;
+		int WINDOW_ID_TO_HIDE = WINDOW_MGR.WINDOW_ID_MAIN_MENU;
 		
 		if(null == playerTxf)
 		{
