@@ -94,8 +94,8 @@ public class GenericScrollListUpdaterScript : MonoBehaviour {
 	IEnumerator AddEntry(int index) {
 		Debug.Log(TAG + " Adding elements into list index:" + index);
 		grid.transform.parent.gameObject.GetComponent<UIScrollView>().ResetPosition();
-        GameObject listItemGO = (GameObject)NGUITools.AddChild(grid.gameObject, friendProfilePrefabGO);
-		myFriendProfile = (FacebookMgrScript.PlayerProfileStructType)myList[index];
+        GameObject listItemGO = NGUITools.AddChild(grid.gameObject, friendProfilePrefabGO);
+		myFriendProfile = myList[index];
 	    listItemGO.transform.GetComponent<DalroraFriendProfileInfoScript>().UpdateProfileInfo(myFriendProfile);
 	    Debug.Log(TAG + " Adding elements into list done");
         // Grid and scroll view are laid out after a frame so the new row's size is taken into
