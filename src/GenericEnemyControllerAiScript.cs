@@ -174,8 +174,7 @@ public class GenericEnemyControllerAiScript : MonoBehaviour {
     //End- Initialize the waypoints stuff using WayPointScript
     public int GetNewWaypointIndex()
     {
-        int newIndex = wpScript.GetWayPointIndex(currentWaypointLayerTxf);
-        return newIndex;
+        return wpScript.GetWayPointIndex(currentWaypointLayerTxf);
     }
     public void SetCurrentLayer(Transform layerTxf)
     {

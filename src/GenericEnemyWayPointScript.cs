@@ -34,8 +34,7 @@ public class GenericEnemyWayPointScript : MonoBehaviour {
 			
 			wpLayerScript = (WayPointLayerControllerScript) cLayer.GetComponent(typeof(WayPointLayerControllerScript));
 			
-			int index = wpLayerScript.GetWayPointIndex();
-			return  index;
+			return  wpLayerScript.GetWayPointIndex();
 		}
 		
 		public Transform GetwayPointTransform(Transform layer, int index)
@@ -43,9 +42,7 @@ public class GenericEnemyWayPointScript : MonoBehaviour {
 			//Walk thru selected layer to fetch waypoint transform walk_01
 			WayPointLayerControllerScript  wpLayerScript =(WayPointLayerControllerScript )layer.GetComponent(typeof(WayPointLayerControllerScript) );
 			  
-			Transform thisTxf = wpLayerScript.GetTransform(index);
-			
-			return  thisTxf;
+			return  wpLayerScript.GetTransform(index);
 			
 		}
 		

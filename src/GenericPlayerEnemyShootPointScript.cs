@@ -24,7 +24,6 @@ public class GenericPlayerEnemyShootPointScript : MonoBehaviour {
 	{
 		// Random.Range with int bounds excludes the upper bound, so every index is valid; an empty
 		// array throws.
-		Transform shootPoint=enemyShootPointArr[Random.Range(0,enemyShootPointArr.Length)];
-		return shootPoint;
+		return enemyShootPointArr[Random.Range(0,enemyShootPointArr.Length)];
 	}
 }

@@ -76,15 +76,13 @@ VerticalMoveBowAimiPhoneTouch();
 	public float getNormalX(float currentX)
 	{
 		float currWidth = Screen.currentResolution.width;
-		float newX= (((currentX*1)/(1*currWidth)));
-		return newX;
+		return (((currentX*1)/(1*currWidth)));
 	}
 	
 	public float getNormalY(float currentY)
 	{
 		float currHeight = Screen.currentResolution.height;
-		float newY=(((currentY*1)/(1*currHeight)));
-		return newY;
+		return (((currentY*1)/(1*currHeight)));
 	}
 	
 	public void VerticalMoveBowAimMouse()
