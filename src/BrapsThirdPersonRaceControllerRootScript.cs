@@ -145,7 +145,7 @@ public class BrapsThirdPersonRaceControllerRootScript : MonoBehaviour {
     public float GetRemainingShieldTimePercentage() {
         // Despite the name this is elapsed time, not remaining time: with SHIELD_TIMEOUT 4 and
         // shieldTime 1 it returns 25. A SHIELD_TIMEOUT of 0 divides by zero.
-        float spText              =  ((float)shieldTime/SHIELD_TIMEOUT) * 100;
+        float spText              =  (shieldTime/SHIELD_TIMEOUT) * 100;
         return spText;
     }
 
