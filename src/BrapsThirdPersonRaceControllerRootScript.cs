@@ -145,8 +145,7 @@ public class BrapsThirdPersonRaceControllerRootScript : MonoBehaviour {
     public float GetRemainingShieldTimePercentage() {
         // Despite the name this is elapsed time, not remaining time: with SHIELD_TIMEOUT 4 and
         // shieldTime 1 it returns 25. A SHIELD_TIMEOUT of 0 divides by zero.
-        float spText              =  (shieldTime/SHIELD_TIMEOUT) * 100;
-        return spText;
+        return (shieldTime/SHIELD_TIMEOUT) * 100;
     }
 
 
@@ -385,8 +384,6 @@ public class BrapsThirdPersonRaceControllerRootScript : MonoBehaviour {
             print ("Player Root: RevivePlayer");
         
         
-        float shieldTimeToAdd =0.0f;
-        shieldTimeToAdd = 0.0f;
         isRevivePlayer = true;
         isDelayedPlayerCollisionEnable = false;
         enablePlayerCollision = false;

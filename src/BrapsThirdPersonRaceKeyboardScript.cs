@@ -42,7 +42,6 @@ public class BrapsThirdPersonRaceKeyboardScript : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        float speedMultiplier = 1.0f;
         if (isGameOver == true) {
             return;
         }

@@ -434,7 +434,6 @@ public class DalroraAutoRideRoadMarkerSensorsScript : MonoBehaviour {
         // Sign flipped so the model rolls to the side the road leans.
         float currentRollAngle = roadPositionMarkerTxf.GetComponent<DalroraRoadMarkerInfoScript>().tilt*100*-1;
         float nextRollAngle = 0; // Default: Flat
-        Vector3 rot;
         // The blend assumes 30 units of travel when there is no next marker.
         float markerDistance = 30.0f; 
         if (nextRoadMarkerTxf != null) {

@@ -263,7 +263,6 @@ public class DalroraInfiniteTerrainScript : MonoBehaviour {
                 grid[i,j].GetComponent<DalroraCurrentSceneBlockInfoScript>().SetIndices(i,j);
                 if(debug)
                     Debug.Log(TAG+ " Setting indices i:"+i+" j:"+j+ "Block :"+grid[i,j].name);
-                Vector2 indices = grid[i,j].GetComponent<DalroraCurrentSceneBlockInfoScript>().GetIndices();
                 if(debug)
                     Debug.Log(TAG+ " Retrived indices i:"+i+" j:"+j+ "Block :"+grid[i,j].name);       
             }
