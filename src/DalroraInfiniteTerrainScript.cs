@@ -105,14 +105,14 @@ public class DalroraInfiniteTerrainScript : MonoBehaviour {
                     if(debug)
                         Debug.Log(TAG + "CenterTxf: Name:"+centerTxf.name);
 
-                    Vector3 fwd = playerTerrainSensorTxf.TransformDirection(Vector3.down);
+                    Vector3 sensorDown = playerTerrainSensorTxf.TransformDirection(Vector3.down);
                 
                     // Casts 60 units along the sensor's local down against terrain and water
                     // layers only.
-                    if (Physics.Raycast(playerTerrainSensorTxf.position, fwd, out hit, 60,layerMask))
+                    if (Physics.Raycast(playerTerrainSensorTxf.position, sensorDown, out hit, 60,layerMask))
                     {
                         if(debug)
-                            Debug.DrawRay(playerTerrainSensorTxf.position, fwd * hit.distance, Color.yellow);
+                            Debug.DrawRay(playerTerrainSensorTxf.position, sensorDown * hit.distance, Color.yellow);
                         if(debug)
                             Debug.Log("Terrain Sensor: Hit the terrain:"+hit.transform.name);
                         if(debug)
@@ -129,7 +129,7 @@ public class DalroraInfiniteTerrainScript : MonoBehaviour {
                     else
                     {
                         if(debug)
-                            Debug.DrawRay(playerTerrainSensorTxf.position, fwd * 25, Color.white);
+                            Debug.DrawRay(playerTerrainSensorTxf.position, sensorDown * 25, Color.white);
                         // Left true so IDLE's show pass runs a full re-init, which recenters the
                         // grid on the player and clears the flag.
                         isUpgradingGrid = true;
@@ -386,8 +386,8 @@ public class DalroraInfiniteTerrainScript : MonoBehaviour {
                      grid[k,0] = grid[k,1];
             }
             
-            for(int col=0;col<3;col++)
-                 grid[col,1] = tempColTxf[col];
+            for(int row=0;row<3;row++)
+                 grid[row,1] = tempColTxf[row];
         }
 
         yield return new WaitForEndOfFrame();
