@@ -579,7 +579,7 @@ public class FacebookMgrScript : MonoBehaviour
 
 		for(int px = 0; px < rpixels.Length; px++)
 		{  
-			rpixels[px] = source.GetPixelBilinear(incX*((float)px%targetWidth), incY*((float)Mathf.Floor(px/targetWidth)));  
+			rpixels[px] = source.GetPixelBilinear(incX*((float)px%targetWidth), incY*(Mathf.Floor(px/targetWidth)));  
 		}  
 
 		result.SetPixels(rpixels,0);  
@@ -627,7 +627,7 @@ public class FacebookMgrScript : MonoBehaviour
 			return;
 		}
 		// The initial size is replaced by the decoded image's size once LoadImage succeeds.
-		Texture2D screenShootTxt2D = new Texture2D ((int)Screen.width,(int)Screen.height);
+		Texture2D screenShootTxt2D = new Texture2D (Screen.width,Screen.height);
 	    byte[] m_imageBytes = System.IO.File.ReadAllBytes(screenshotPath);
 	    screenShootTxt2D.LoadImage(m_imageBytes);
 			
@@ -636,7 +636,7 @@ public class FacebookMgrScript : MonoBehaviour
 		// quarter of the pixels.
 		Texture2D toPostImage = ScaleTexture( screenShootTxt2D, (Screen.width/2), (Screen.height/2) );
 		
-		m_imageBytes = (byte[])toPostImage.EncodeToPNG();
+		m_imageBytes = toPostImage.EncodeToPNG();
 		// Both textures are destroyed once the bytes are encoded.
 		UnityEngine.Object.Destroy(screenShootTxt2D);
 		UnityEngine.Object.Destroy(toPostImage);
