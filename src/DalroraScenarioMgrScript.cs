@@ -525,7 +525,6 @@ public class DalroraScenarioMgrScript : MonoBehaviour {
 	
 	public bool RepositionScenarioGate(Transform roadblockTxf)
 	{
-		int currentSceneIndex = currentSceneIndexInCurrentLevelSceneArray;
 		
 		// Cannot place gate on other than straight road...
 		if( roadblockTxf.tag!="straight_00")

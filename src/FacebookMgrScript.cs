@@ -238,7 +238,6 @@ public class FacebookMgrScript : MonoBehaviour
         {
         	JSONNode	node = JSON.Parse(result.ToString());
 			JSONArray	array = node["data"].AsArray;
-			int 		countLoop = (int)array.Count;
 
         	for (int i = 0; i < array.Count; i++)
 			{
@@ -300,7 +299,6 @@ public class FacebookMgrScript : MonoBehaviour
 			fbFriendsList.Clear();
         	JSONNode	node = JSON.Parse(result.ToString());
 			JSONArray	array = node["data"].AsArray;
-			int 		countLoop = (int)array.Count;
 			
 			
         	for (int i = 0; i < array.Count; i++)
@@ -454,7 +452,6 @@ public class FacebookMgrScript : MonoBehaviour
 		Debug.Log (TAG+" Score Value:"+scoreVal);
 		
 		// Posting only happens once the session can publish and the user ID has been resolved.
-		string leaderboard_url = _userId+"/scores";
 		if((FB_STATE_PUBLISH_READY == FB_STATE)
 			&& (_userId != "NONE"))
 		{
