@@ -23,7 +23,7 @@ public class DalroraPlayerFallManager : MonoBehaviour {
 	public bool addForce = false;
 	public bool applyPhysics = false;
 	public bool isPlayer = false;
-	private int State = 0;
+	private int State = MY_STATE_IDLE;
 	private float myTime = 0f;	
 
 	void Start () {

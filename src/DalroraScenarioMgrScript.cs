@@ -113,7 +113,7 @@ public class DalroraScenarioMgrScript : MonoBehaviour {
 		
 		MAX_LIMIT = GetScenarioChangeLimit();
 		
-		EnableCameraCullingMask(TERRAIN_CAMERA_CULLING_LAYERS[0,0]);
+		EnableCameraCullingMask(TERRAIN_CAMERA_CULLING_LAYERS[SCENARIO_ID_TERRAIN,0]);
 		
 	}
 	
