@@ -5,7 +5,7 @@ using UnityEngine;
 /// was seen.
 /// </summary>
 public class DalroraPlayHelpScript : MonoBehaviour {
-string tag = "BRAPS_HELP4";
+string helpPrefKey = "BRAPS_HELP4";
 	// Use this for initialization
 	void Start () {
 	
@@ -17,12 +17,12 @@ string tag = "BRAPS_HELP4";
 	}
 	
 	void SetHelp() {
-	  PlayerPrefs.SetInt(tag,1);
+	  PlayerPrefs.SetInt(helpPrefKey,1);
       PlayerPrefs.Save();
 	}
 	
 	int GetHelp() {
-	  return PlayerPrefs.GetInt(tag, 0);
+	  return PlayerPrefs.GetInt(helpPrefKey, 0);
 	}
 	
 	// Update is called once per frame

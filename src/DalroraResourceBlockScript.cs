@@ -27,7 +27,7 @@ public class DalroraResourceBlockScript : MonoBehaviour {
     /// </summary>
     public void AllocResource(Transform posPointTxf)
     {
-        int a = 0; 
+        int roll = 0; 
 
         // This dereferences posPointTxf before the null check below, so the log alone fails on
         // null.
@@ -55,9 +55,9 @@ public class DalroraResourceBlockScript : MonoBehaviour {
             }
             else if(tag == "asteriod" )
             {
-                a = Random.Range(0,10);
-                // a>5 is true for 6..9, so about 40% of pieces go above and 60% below.
-                if(a>5)
+                roll = Random.Range(0,10);
+                // roll>5 is true for 6..9, so about 40% of pieces go above and 60% below.
+                if(roll>5)
                     transform.localPosition = new Vector3(0,Random.Range(12f,45f),0);
                 else
                     transform.localPosition = new Vector3(0,Random.Range(-5f,-45f),0);
@@ -77,8 +77,8 @@ public class DalroraResourceBlockScript : MonoBehaviour {
             }
             else if(tag == "flying_island" )
             {   
-                a = Random.Range(0,10);
-                if(a>5)
+                roll = Random.Range(0,10);
+                if(roll>5)
                     transform.localPosition = new Vector3(0,Random.Range(16f,45f),0);
                 else
                     transform.localPosition = new Vector3(0,Random.Range(-10f,-45f),0);

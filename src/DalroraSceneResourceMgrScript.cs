@@ -42,8 +42,8 @@ public class DalroraSceneResourceMgrScript : MonoBehaviour {
          	// name is sent, and the sky box manager looks the textures up by that name.
          	if(skyBoxMaterial.Length>0)
         	{
-            		Material mm = skyBoxMaterial[Random.Range(0, skyBoxMaterial.Length)];
-            		skyboxMgrTxf.SendMessage("ShowSkyBox", mm.name);
+            		Material skyMaterial = skyBoxMaterial[Random.Range(0, skyBoxMaterial.Length)];
+            		skyboxMgrTxf.SendMessage("ShowSkyBox", skyMaterial.name);
         	}
         
         	// DontRequireReceiver lets scenes without a terrain script show without an error.

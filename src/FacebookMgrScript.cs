@@ -177,19 +177,19 @@ public class FacebookMgrScript : MonoBehaviour
 			fbFriendsList.Clear();
 			try
 			{
-				JsonData JSON_Settings = JsonMapper.ToObject(result.ToString());
-				for (int i = 0; i < JSON_Settings["data"].Count; i++)
+				JsonData friendsJson = JsonMapper.ToObject(result.ToString());
+				for (int i = 0; i < friendsJson["data"].Count; i++)
 				{
 					PlayerProfileStructType fbUserProfile = new PlayerProfileStructType();
-					fbUserProfile.playerName = JSON_Settings["data"][i]["name"].ToString();
-					fbUserProfile.playerId = JSON_Settings["data"][i]["id"].ToString();
+					fbUserProfile.playerName = friendsJson["data"][i]["name"].ToString();
+					fbUserProfile.playerId = friendsJson["data"][i]["id"].ToString();
 					fbUserProfile.playerPic = null;
 					fbUserProfile.playerScore = -1;
 					fbUserProfile.appID = AppID;
 					fbUserProfile.appName = AppName;
 
 					fbFriendsList.Add(fbUserProfile);
-					Debug.Log (JSON_Settings["data"][i]["name"]);
+					Debug.Log (friendsJson["data"][i]["name"]);
 				}
 			}
 			catch(Exception e)
